@@ -1,0 +1,97 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Watches behind this object with a ray and starts one attack round when the police is within 0.9
+/// units. While a is false no new round starts, so only one kill coroutine runs at a time.
+/// </summary>
+public class Back4 : MonoBehaviour {
+	RaycastHit backhit;
+	Ray ray;
+	public bool a;
+	public static bool b;
+	public GameObject[] playerLife;
+	private int life=150;
+	public GameObject gangster;
+	public GameObject police;
+	public GameObject joystick;
+	public GameObject hitbutton;
+	public int lifeCount;
+	public float distance;
+	public Vector3 backoffSets;
+
+
+	
+	void Start () {
+		a = true;
+		b = true;
+	
+	}
+	
+	void Update () {
+
+		Vector3 back = transform.TransformDirection (Vector3.back);
+		Debug.DrawRay (transform.position+new Vector3(backoffSets.x,backoffSets.y,backoffSets.z), back, Color.red);
+		
+		distance = Vector3.Distance (gangster.transform.position, police.transform.position);
+		Debug.Log("distance of police is="+distance);
+		// The ray starts at position plus backoffSets and runs 6 units along local back. The ray,
+		// the range and the a flag must all pass on the same frame.
+		if (Physics.Raycast (transform.position+new Vector3(backoffSets.x,backoffSets.y,backoffSets.z), back, out backhit, 6) && (distance<=0.9) && (a==true)) {
+			police.transform.LookAt(gangster.transform);
+
+			StartCoroutine("kill");
+			a=false;
+		}	
+	
+	}
+	/// <summary>
+	/// distance is refreshed by Update every frame, so each check after a wait sees the current
+	/// range. Only the out-of-range branch sets a back to true.
+	/// </summary>
+	IEnumerator kill(){
+		
+		yield return new WaitForSeconds(1);
+		
+		if (distance<=0.9 && b==true) {
+			police.transform.LookAt(gangster.transform);
+			police.GetComponent<Animation>().CrossFade("legpunch");
+			yield return new WaitForSeconds(1);
+			if (distance<=0.9)
+			{
+				gangster.GetComponent<Animation>().CrossFade("jumphit");
+				yield return new WaitForSeconds(1);
+				life-=1;
+				// Icons are hidden last to first, so lifeCount must stay between 1 and
+				// playerLife.Length. For example, 3 hides index 2 and leaves 2, while 1 hides
+				// index 0 and ends the game.
+				playerLife[lifeCount-1].SetActive(false);
+				 if (lifeCount>1)
+				{
+					lifeCount -=1;
+				}
+				else
+				{
+					gangster.GetComponent<Animation>().CrossFade("death");
+					joystick.SetActive(false);
+					hitbutton.SetActive(false);
+					yield return new WaitForSeconds(2);
+					// Needs an object tagged MainCamera that carries GameDialogs.
+					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();	
+					
+				}
+				
+				
+			}
+			
+			
+		}
+		else if(b==true)
+		{
+			police.GetComponent<Animation>().CrossFade("idle");
+			yield return new WaitForSeconds(2);
+			a=true;
+		}
+		
+	}	
+}
