@@ -14,6 +14,7 @@ public class MainButtons : MonoBehaviour {
 
 	public void Btn_Play()
 	{
+		Application.LoadLevel(Application.loadedLevel + 1);
 	}
 
 }

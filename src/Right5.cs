@@ -1,0 +1,99 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Side attack. It casts a 6-unit ray along this object's local right and attacks within 4.5 units.
+/// </summary>
+public class Right5 : MonoBehaviour {
+
+         public bool a;
+	public GameObject [] playerLife;
+	public static bool b;
+	public GameObject gangster;
+	public GameObject police;
+	public GameObject joystick;
+	public GameObject hitbutton;
+	public int lifeCount;
+	RaycastHit ritehit;
+	private int life = 150;
+	public float distance;
+	public Vector3 riteoffSets;
+     Ray ray;
+	
+	void Start () {
+		a=true;
+		b=true;
+	}
+
+	// Update is called once per frame
+	void Update () {
+		Vector3 fwd = transform.TransformDirection(Vector3.right);
+		
+		Debug.DrawRay(transform.position + new Vector3(riteoffSets.x,riteoffSets.y,riteoffSets.z),fwd, Color.red);
+
+        distance = Vector3.Distance(gangster.transform.position, police.transform.position);
+
+
+        if (Physics.Raycast(transform.position + new Vector3(riteoffSets.x, riteoffSets.y, riteoffSets.z), fwd, out ritehit, 6) && distance <= 4.5 && a)
+		{   
+			police.transform.LookAt(gangster.transform);
+			StartCoroutine("kill");
+			a = false;
+		}
+
+		
+		
+	}
+
+	
+	
+	IEnumerator kill()
+	{   
+		yield return new WaitForSeconds(1);
+		if (distance <= 4.5 && b)
+		{
+		police.transform.LookAt(gangster.transform);
+		police.animation.CrossFade ("punch");
+			yield return new WaitForSeconds(1);
+        // This check omits b, so clearing b after the wind-up does not cancel the hit.
+        if (distance <= 4.5)
+		{
+			gangster.animation.CrossFade("hit");
+			yield return new WaitForSeconds(1);
+			life--;
+			// lifeCount must be at least 1 here, or the index goes below zero.
+			playerLife[lifeCount-1].SetActive(false);
+			if(lifeCount>1)
+			{
+				
+				lifeCount--;
+			}
+			
+			
+			else{
+				gangster.animation.CrossFade("death");
+				// Input is disabled before the 2 s death wait, so the player cannot act before the
+				// fail dialog.
+				joystick.SetActive(false);
+				hitbutton.SetActive(false);
+				yield return new WaitForSeconds(2);
+				GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+			}
+
+		}
+		}
+		else if (b)
+		{
+			
+			
+			police.animation.CrossFade("idle");
+			yield return new WaitForSeconds(5f);
+			a = true;
+
+
+		}
+	}
+
+
+
+} // End of class

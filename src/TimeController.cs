@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// The level's countdown, turned on with b when the gangster gets into the car. At zero the car
+/// stops and the failed dialog shows.
+/// </summary>
+public class TimeController : MonoBehaviour {
+	public static bool b;
+	public static bool isTimeOver;
+	public static bool isGamePaused;
+	public float seconds;
+	public TextMesh timeText;
+
+	void Start () {
+		isTimeOver = false;
+		isGamePaused = false;
+	}
+
+	void Update () {
+		if (!b || isTimeOver || isGamePaused)
+			return;
+		seconds -= Time.deltaTime;
+		if (seconds <= 0) {
+			seconds = 0;
+			isTimeOver = true;
+			GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Failed ();
+		}
+		timeText.text = ((int)seconds).ToString ();
+	}
+}
