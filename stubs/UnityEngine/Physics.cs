@@ -27,12 +27,12 @@ namespace UnityEngine
 
     public class CharacterController : Collider
     {
-        /// <summary>Moves the object, then tells it of each other collider its box now overlaps.</summary>
+        /// <summary>Moves the object, then tells it of each collider of other objects that its box now overlaps.</summary>
         public void Move(Vector3 motion)
         {
             transform.position += motion;
             foreach (var component in Engine.components.ToArray())
-                if (component is Collider other && other != this && other.live && Overlaps(other))
+                if (component is Collider other && other.gameObject != gameObject && other.live && Overlaps(other))
                     gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = other });
         }
     }
