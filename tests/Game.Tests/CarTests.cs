@@ -37,19 +37,6 @@ public class CarTests : SceneTest
         car.gearReverse = new Sprite();
     }
 
-    void Press(GameObject pad)
-    {
-        Input.mousePosition = hud.WorldToScreenPoint(pad.transform.position);
-        Input.leftButtonHeld = true;
-        Engine.Frame(0.1f);
-    }
-
-    void Release()
-    {
-        Input.leftButtonHeld = false;
-        Engine.Frame(0.1f);
-    }
-
     [Fact]
     public void StartAnchorsThePadsToTheRightEdge()
     {
@@ -70,7 +57,7 @@ public class CarTests : SceneTest
         PlayerPrefs.SetInt("fourwheeldrive", fourWheelDrive);
         Engine.Frame(0.1f);
 
-        Press(car.GasPad);
+        Press(hud, car.GasPad);
         Engine.Frame(0.1f);
 
         Assert.Equal(60, wheels[2].motorTorque, 3);
@@ -78,7 +65,6 @@ public class CarTests : SceneTest
         Assert.Equal(60 * fourWheelDrive, wheels[0].motorTorque, 3);
         Assert.Equal(0, wheels[2].brakeTorque);
 
-        Input.mousePosition = hud.WorldToScreenPoint(car.GasPad.transform.position);
         Release();
         Engine.Frame(0.1f);
         Assert.Equal(0, wheels[2].motorTorque);
@@ -88,11 +74,10 @@ public class CarTests : SceneTest
     public void TheGearPadTurnsToReverse()
     {
         Engine.Frame(0.1f);
-        Press(car.GearPad);
-        Release();
+        Tap(hud, car.GearPad);
         Assert.Same(car.gearReverse, car.GearPad.GetComponent<SpriteRenderer>().sprite);
 
-        Press(car.GasPad);
+        Press(hud, car.GasPad);
         Assert.Equal(-60, wheels[2].motorTorque, 3);
     }
 
@@ -100,9 +85,8 @@ public class CarTests : SceneTest
     public void TheBrakePadBrakesAllFourAndReleasingOverItClearsTheBrake()
     {
         Engine.Frame(0.1f);
-        Press(car.GasPad);
-        Release();
-        Press(car.BreakPad);
+        Tap(hud, car.GasPad);
+        Press(hud, car.BreakPad);
 
         foreach (var wheel in wheels) Assert.Equal(750, wheel.brakeTorque);
         Assert.Equal(0, wheels[2].motorTorque);
@@ -136,12 +120,10 @@ public class CarTests : SceneTest
     public void TheCameraPadTogglesTheInnerCamera()
     {
         Engine.Frame(0.1f);
-        Press(car.cameraS);
-        Release();
+        Tap(hud, car.cameraS);
         Assert.True(car.inerCam.activeSelf);
 
-        Press(car.cameraS);
-        Release();
+        Tap(hud, car.cameraS);
         Assert.False(car.inerCam.activeSelf);
     }
 
@@ -150,7 +132,7 @@ public class CarTests : SceneTest
     {
         Engine.Frame(0.1f);
         car.Pause(true);
-        Press(car.GasPad);
+        Press(hud, car.GasPad);
 
         foreach (var wheel in wheels) Assert.Equal(1350, wheel.brakeTorque);
         Assert.Equal(0, wheels[2].motorTorque);
@@ -161,13 +143,13 @@ public class CarTests : SceneTest
     {
         Engine.Frame(0.1f);
         TimeController.isTimeOver = true;
-        Press(car.GasPad);
+        Press(hud, car.GasPad);
         Assert.Equal(0, wheels[2].motorTorque);
 
         Release();
         TimeController.isTimeOver = false;
         TimeController.isGamePaused = true;
-        Press(car.GasPad);
+        Press(hud, car.GasPad);
         Assert.Equal(0, wheels[2].motorTorque);
     }
 

@@ -58,13 +58,24 @@ public abstract class SceneTest
         for (int frame = 0; frame < System.Math.Round(seconds / step); frame++) Engine.Frame(step);
     }
 
-    /// <summary>Presses the left button over the object for one frame, then lets go.</summary>
-    protected static void Tap(Camera camera, GameObject target)
+    /// <summary>Holds the left button down over the object for one frame.</summary>
+    protected static void Press(Camera camera, GameObject target)
     {
         Input.mousePosition = camera.WorldToScreenPoint(target.transform.position);
         Input.leftButtonHeld = true;
         Engine.Frame(0.1f);
+    }
+
+    protected static void Release()
+    {
         Input.leftButtonHeld = false;
         Engine.Frame(0.1f);
+    }
+
+    /// <summary>Presses the left button over the object for one frame, then lets go.</summary>
+    protected static void Tap(Camera camera, GameObject target)
+    {
+        Press(camera, target);
+        Release();
     }
 }
