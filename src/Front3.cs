@@ -99,6 +99,7 @@ public class Front3 : MonoBehaviour {
 					joystick.SetActive(false);
 					hitbutton.SetActive(false);
 					yield return new WaitForSeconds(2);
+					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
 				}
 
 			}

@@ -99,6 +99,7 @@ public class PoliceDemo : MonoBehaviour {
 					joystick.SetActive(false);
 					hitbutton.SetActive(false);
 					yield return new WaitForSeconds(2);
+					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
 				}
 
 			}

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The level's countdown, turned on with b when the gangster gets into the car. At zero the car
-/// stops and the failed dialog shows.
+/// The level's countdown, turned on with b when the gangster gets into the car. At zero the car's
+/// pads stop answering (isTimeOver) and the failed dialog shows.
 /// </summary>
 public class TimeController : MonoBehaviour {
 	public static bool b;

@@ -84,6 +84,10 @@ public class FightTests : SceneTest
         Assert.True(gangster.animation.IsPlaying("death"));
         Assert.False(front.joystick.activeSelf);
         Assert.False(front.hitbutton.activeSelf);
+        Assert.False(dialogs.failedDialog.activeSelf);
+
+        Run(2);
+        Assert.True(dialogs.failedDialog.activeSelf);
     }
 
     [Theory]
