@@ -16,7 +16,7 @@ public class CarController : MonoBehaviour
 		string gearstring="Forward";
 		public bool isForwardGear,isjoystickup;
 		bool isCollisionEnable=true;
-		bool EngineStart=true;
+		bool EngineStart=false;
 		int keypressed;
 		public GameObject GasPad, BreakPad,GearPad,joystick,timeTextMesh,excavatorinsand, sandindumper;
 		public Sprite gearForward,gearReverse,joyForward,joyReverse;
@@ -60,7 +60,7 @@ public class CarController : MonoBehaviour
         float timeToCollide;
         Texture2D handleTexture;
         RaycastHit hitinside;
-        bool StartTheCar = false;
+        bool StartTheCar = true;
         public AudioClip Carignition;
         public GameObject StartTheCarText;
         public GameObject hornButton;
@@ -495,6 +495,8 @@ public class CarController : MonoBehaviour
 				GetCollider(1).brakeTorque = brake;
 				GetCollider(2).brakeTorque = brake;
 				GetCollider(3).brakeTorque = brake;
+				GetCollider(0).motorTorque = 0;
+				GetCollider(1).motorTorque = 0;
 				GetCollider(2).motorTorque = 0;
 				GetCollider(3).motorTorque = 0;
 			}

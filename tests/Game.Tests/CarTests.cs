@@ -110,6 +110,25 @@ public class CarTests : SceneTest
         Assert.Equal(0, wheels[2].motorTorque);
     }
 
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void TheHornSoundsByMouseOrByTouchOnAPhone(bool phone)
+    {
+        if (phone) Application.platform = RuntimePlatform.Android;
+        car.hornButton = Button("horn", -3, -3);
+        car.hornSound = new AudioClip();
+        Engine.Frame(0.1f);
+
+        if (phone)
+        {
+            Input.touches = new[] { new Touch { position = ScreenOf(car.hornButton), phase = TouchPhase.Began } };
+            Engine.Frame(0.1f);
+        }
+        else Press(hud, car.hornButton);
+        Assert.Same(car.hornSound, car.GetComponent<AudioSource>().lastOneShot);
+    }
+
     Vector2 ScreenOf(GameObject pad)
     {
         Vector3 screen = hud.WorldToScreenPoint(pad.transform.position);
