@@ -32,7 +32,7 @@ public class Back : MonoBehaviour {
 			if (distance <= 4.5 && a){
 				police.transform.LookAt(gangster.transform);
 				StartCoroutine ("kill");
-				// Blocks further kill coroutines until the miss branch sets it again.
+				// Blocks further kill coroutines until kill ends, and for good once the gangster dies.
 				a=false;
 			}
 		}
@@ -45,7 +45,7 @@ public class Back : MonoBehaviour {
 			police.transform.LookAt(gangster.transform);
 			police.animation.CrossFade("punch");
 			yield return new WaitForSeconds(1);
-			if(distance <= 4.5)
+			if(distance <= 4.5 && b)
 			{
 				gangster.animation.CrossFade("hit");
 				yield return new WaitForSeconds(1);
@@ -64,8 +64,10 @@ public class Back : MonoBehaviour {
 					hitbutton.SetActive(false);
 					yield return new WaitForSeconds(2);
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+					yield break;
 				}
 			}
+			a = true;
 		}
 		else
 		{

@@ -29,7 +29,7 @@ public class Back1 : MonoBehaviour {
 			if (distance <= 0.9 && a){
 				police.transform.LookAt(gangster.transform);
 				StartCoroutine ("kill");
-				// Blocks further kill coroutines until the miss branch sets it again.
+				// Blocks further kill coroutines until kill ends, and for good once the gangster dies.
 				a=false;
 			}
 		}
@@ -42,7 +42,7 @@ public class Back1 : MonoBehaviour {
 			police.animation.CrossFade("punch");
 			yield return new WaitForSeconds(1);
 			// Rechecked after the punch, so stepping back during it avoids the hit.
-			if(distance <= 0.9)
+			if(distance <= 0.9 && b)
 			{
 				gangster.animation.CrossFade("hit");
 				yield return new WaitForSeconds(1);
@@ -61,8 +61,10 @@ public class Back1 : MonoBehaviour {
 					hitbutton.SetActive(false);
 					yield return new WaitForSeconds(2);
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+					yield break;
 				}
 			}
+			a = true;
 		}
 		else
 		{

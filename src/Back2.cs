@@ -32,7 +32,7 @@ public class Back2 : MonoBehaviour {
 			if (distance <= 0.9 && a){
 				police.transform.LookAt(gangster.transform);
 				StartCoroutine ("kill");
-				// Blocks further kill coroutines until the miss branch sets it again.
+				// Blocks further kill coroutines until kill ends, and for good once the gangster dies.
 				a=false;
 			}
 		}
@@ -46,7 +46,7 @@ public class Back2 : MonoBehaviour {
 			yield return new WaitForSeconds(1);
 			// Update refreshes distance each frame, so leaving range during the kick avoids the
 			// hit.
-			if(distance <= 0.9)
+			if(distance <= 0.9 && b)
 			{
 				gangster.animation.CrossFade("jumphit");
 				yield return new WaitForSeconds(1);
@@ -60,12 +60,15 @@ public class Back2 : MonoBehaviour {
 				}
 				else
 				{	
+					gangster.animation.CrossFade("death");
 					joystick.SetActive(false);
 					hitbutton.SetActive(false);
 					yield return new WaitForSeconds(2);
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+					yield break;
 				}
 			}
+			a = true;
 		}
 		else
 		{

@@ -34,7 +34,7 @@ public class Back3 : MonoBehaviour {
 			if (distance <= 0.9 && a){
 				police.transform.LookAt(gangster.transform);
 				StartCoroutine ("kill");
-				// Blocks further kill coroutines until the miss branch sets it again.
+				// Blocks further kill coroutines until kill ends, and for good once the gangster dies.
 				a=false;
 			}
 		}
@@ -46,7 +46,7 @@ public class Back3 : MonoBehaviour {
 			police.transform.LookAt(gangster.transform);
 			police.animation.CrossFade("punch");
 			yield return new WaitForSeconds(1);
-			if(distance <= 0.9)
+			if(distance <= 0.9 && b)
 			{
 				gangster.animation.CrossFade("hit");
 				yield return new WaitForSeconds(1);
@@ -65,8 +65,10 @@ public class Back3 : MonoBehaviour {
 					hitbutton.SetActive(false);
 					yield return new WaitForSeconds(2);
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+					yield break;
 				}
 			}
+			a = true;
 		}
 		else
 		{

@@ -47,7 +47,7 @@ public class Back4 : MonoBehaviour {
 	}
 	/// <summary>
 	/// distance is refreshed by Update every frame, so each check after a wait sees the current
-	/// range. Only the out-of-range branch sets a back to true.
+	/// range. kill sets a back to true when it ends, unless the gangster died.
 	/// </summary>
 	IEnumerator kill(){
 		
@@ -57,7 +57,7 @@ public class Back4 : MonoBehaviour {
 			police.transform.LookAt(gangster.transform);
 			police.GetComponent<Animation>().CrossFade("legpunch");
 			yield return new WaitForSeconds(1);
-			if (distance<=0.9)
+			if (distance<=0.9 && b==true)
 			{
 				gangster.GetComponent<Animation>().CrossFade("jumphit");
 				yield return new WaitForSeconds(1);
@@ -78,11 +78,13 @@ public class Back4 : MonoBehaviour {
 					yield return new WaitForSeconds(2);
 					// Needs an object tagged MainCamera that carries GameDialogs.
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();	
+					yield break;
 					
 				}
 				
 				
 			}
+			a = true;
 			
 			
 		}

@@ -46,7 +46,7 @@ public class Back5 : MonoBehaviour {
 	}
 	/// <summary>
 	/// distance is refreshed by Update every frame, so each check after a wait sees the current
-	/// range. Only the out-of-range branch sets a back to true.
+	/// range. kill sets a back to true when it ends, unless the gangster died.
 	/// </summary>
 	IEnumerator kill(){
 		
@@ -56,7 +56,7 @@ public class Back5 : MonoBehaviour {
 			police.transform.LookAt(gangster.transform);
 			police.GetComponent<Animation>().CrossFade("punch");
 			yield return new WaitForSeconds(1);
-			if (distance<=4.5)
+			if (distance<=4.5 && b==true)
 			{
 				gangster.GetComponent<Animation>().CrossFade("hit");
 				yield return new WaitForSeconds(1);
@@ -77,11 +77,13 @@ public class Back5 : MonoBehaviour {
 					yield return new WaitForSeconds(2);
 					// Needs an object tagged MainCamera that carries GameDialogs.
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();	
+					yield break;
 					
 				}
 				
 				
 			}
+			a = true;
 			
 			
 		}

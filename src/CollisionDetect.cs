@@ -133,6 +133,7 @@ public class CollisionDetect : MonoBehaviour {
 					// The 2 s delay lets the death animation play before the success dialog.
 					yield return new WaitForSeconds (2.0f);
 					GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success ();
+					yield break;
 				}
 					
 
@@ -140,8 +141,8 @@ public class CollisionDetect : MonoBehaviour {
 				
 		}
 		
-		// Reached on every path, including out of range, so a is always restored. A landed hit
-		// takes 2.1 s, or 4.1 s with death.
+		// Reached after a miss or a hit that leaves the officer standing, so a is restored. A landed
+		// hit takes 2.1 s. After the officer's death kill ends above and a stays false.
 		gangster.animation.CrossFade ("idle");
 		yield return new WaitForSeconds(0f);
 		a = true;
@@ -187,6 +188,7 @@ public class CollisionDetect : MonoBehaviour {
 					police.GetComponent<BoxCollider> ().enabled = false;
 					yield return new WaitForSeconds (2.0f);
 					GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success ();
+					yield break;
 				}
 				
 				

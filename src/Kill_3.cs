@@ -147,6 +147,7 @@ public class Kill_3 : MonoBehaviour
                     Back.b = false;
                     yield return new WaitForSeconds(2f);
                     GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
+                    yield break;
 
                 }
             }
@@ -194,6 +195,7 @@ public class Kill_3 : MonoBehaviour
                     Back.b = false;
                     yield return new WaitForSeconds(2f);
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
+					yield break;
                 }
             }
         }

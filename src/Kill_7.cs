@@ -74,7 +74,7 @@ public class Kill_7 : MonoBehaviour
 
 		}
 		// a allows one strike at a time; kill and kill2 set it back to true when they end, hit or
-		// miss.
+		// miss, but not once the officer is dead.
 		if (this.distance <= 0.9 && a==true) 
 		{
 			
@@ -187,6 +187,7 @@ public class Kill_7 : MonoBehaviour
 					yield return new WaitForSeconds(2f);
 					// The two-second wait lets the death animation play before the dialog.
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
+					yield break;
 				}
 
 			}
@@ -245,6 +246,7 @@ public class Kill_7 : MonoBehaviour
 					Back.b=false;
 					yield return new WaitForSeconds(2f);
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
+					yield break;
 				}
 
 			}

@@ -48,7 +48,8 @@ public class Left : MonoBehaviour {
 				police.transform.LookAt (gangster.transform);
 				StartCoroutine ("kill");
 				
-				// a blocks new attacks until the miss branch restores it after 5 s.
+				// a stays false until kill ends, 5 s after a miss, and for good once the gangster
+				// dies.
 				a = false;
 			}
 		
@@ -64,7 +65,7 @@ public class Left : MonoBehaviour {
 			police.transform.LookAt (gangster.transform);
 			police.animation.CrossFade ("punch");
 			yield return new WaitForSeconds (1f);
-			if (distance <= 4.5) {
+			if (distance <= 4.5 && b == true) {
 				gangster.animation.CrossFade ("hit");
 				
 				yield return new WaitForSeconds (1f);
@@ -86,9 +87,11 @@ public class Left : MonoBehaviour {
 					hitbutton.SetActive (false);
 					yield return new WaitForSeconds (2f);
 					GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Failed ();
+					yield break;
 				}
 				
 			}
+			a = true;
 			
 		} 
 		

@@ -49,7 +49,7 @@ public class Left1 : MonoBehaviour {
 			police.transform.LookAt(gangster.transform);
 			StartCoroutine("kill");
 
-			// a stays false until kill's miss branch resets it.
+			// a stays false until kill ends, and for good once the gangster dies.
 			a=false;
 		}
 	}
@@ -65,7 +65,7 @@ public class Left1 : MonoBehaviour {
 			
 			police.animation.CrossFade("punch");
 			yield return new WaitForSeconds(1f);
-			if(distance<=0.9){
+			if(distance<=0.9 && b==true){
 				
 				gangster.animation.CrossFade("hit");
 
@@ -87,9 +87,11 @@ public class Left1 : MonoBehaviour {
 					hitbutton.SetActive(false);
 					yield return new WaitForSeconds(2f);
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+					yield break;
 				}
 
 			}
+			a = true;
 		
 		}
 		

@@ -49,7 +49,7 @@ public class Left2 : MonoBehaviour {
 			police.transform.LookAt (gangster.transform);
 			police.animation.CrossFade ("legpunch");
 			yield return new WaitForSeconds (1f);
-					if (distance <= 0.9) {
+					if (distance <= 0.9 && b == true) {
 						gangster.animation.CrossFade ("jumphit");
 						yield return new WaitForSeconds (1f);
 						life--;
@@ -62,19 +62,22 @@ public class Left2 : MonoBehaviour {
 
 						} else {
 
+							gangster.animation.CrossFade ("death");
 							joystick.SetActive (false);
 							hitbutton.SetActive (false);
 							yield return new WaitForSeconds (2f);
 							GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Failed ();
+							yield break;
 				
 						}
 
 					}
+					a = true;
 
 		} else if (b == true) {
 			police.animation.CrossFade ("idle");
 			yield return new WaitForSeconds (2f);
-			// a returns to true only here.
+			// After a miss a returns to true only after this wait.
 			a = true;
 		}
 

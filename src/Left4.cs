@@ -49,7 +49,7 @@ public class Left4 : MonoBehaviour {
 			police.transform.LookAt (gangster.transform);
 			police.animation.CrossFade ("punch");
 			yield return new WaitForSeconds (1f);
-					if (distance <= 0.9) {
+					if (distance <= 0.9 && b == true) {
 						gangster.animation.CrossFade ("hit");
 						yield return new WaitForSeconds (1f);
 						life--;
@@ -71,10 +71,12 @@ public class Left4 : MonoBehaviour {
 							hitbutton.SetActive (false);
 							yield return new WaitForSeconds (2f);
 							GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Failed ();
+							yield break;
 				
 						}
 
 					}
+					a = true;
 
 		} else if (b == true) {
 			police.animation.CrossFade ("idle");

@@ -48,7 +48,7 @@ public class Left5 : MonoBehaviour {
 			police.transform.LookAt(gangster.transform);
 			StartCoroutine("kill");
 
-			// a stays false until kill's miss branch resets it.
+			// a stays false until kill ends, and for good once the gangster dies.
 			a=false;
 		}
 	}
@@ -64,7 +64,7 @@ public class Left5 : MonoBehaviour {
 			
 			police.animation.CrossFade("punch");
 			yield return new WaitForSeconds(1f);
-			if(distance<=4.5){
+			if(distance<=4.5 && b==true){
 				
 				gangster.animation.CrossFade("hit");
 
@@ -86,9 +86,11 @@ public class Left5 : MonoBehaviour {
 					hitbutton.SetActive(false);
 					yield return new WaitForSeconds(2f);
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+					yield break;
 				}
 
 			}
+			a = true;
 		
 		}
 		

@@ -47,7 +47,7 @@ public class Left6 : MonoBehaviour {
 			police.transform.LookAt (gangster.transform);
 			police.animation.CrossFade ("punch");
 			yield return new WaitForSeconds (1f);
-					if (distance <= 4.5) {
+					if (distance <= 4.5 && b == true) {
 						gangster.animation.CrossFade ("hit");
 						yield return new WaitForSeconds (1f);
 						life--;
@@ -69,15 +69,17 @@ public class Left6 : MonoBehaviour {
 							yield return new WaitForSeconds (2f);
 							// Needs an object tagged MainCamera carrying GameDialogs.
 							GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Failed ();
+							yield break;
 				
 						}
 
 					}
+					a = true;
 
 		} else if (b == true) {
 			police.animation.CrossFade ("idle");
 			yield return new WaitForSeconds (1f);
-			// Rearms Update after a miss; a returns to true only on this branch.
+			// Rearms Update after a miss.
 			a = true;
 		}
 

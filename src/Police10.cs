@@ -65,6 +65,7 @@ public class Police10 : MonoBehaviour {
 					Back.b = false;
 					yield return new WaitForSeconds (2);
 					GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success ();
+					yield break;
 				}
 			}
 		}

@@ -156,13 +156,15 @@ public class Police6 : MonoBehaviour {
 					// The 2s delay lets the death animation play before the success dialog.
 					yield return new WaitForSeconds (2f);
 					GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success ();
+					yield break;
 					
 				}
 			}
 		}
 		gangster.animation.CrossFade ("idle");
 		yield return new WaitForSeconds (0f);
-		// This runs after misses and hits alike, so the next strike is always re-armed.
+		// This runs after misses and hits alike, but not after the officer's death, which ends kill
+		// above.
 		a = true;
     }
 	private IEnumerator kill2()
@@ -199,6 +201,7 @@ public class Police6 : MonoBehaviour {
 					Back.b = false;
 					yield return new WaitForSeconds (2f);
 					GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success ();
+					yield break;
 					
 				}
 			}

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Side kick variant with a 0.9-unit reach. It plays legpunch and jumphit, and no death animation
+/// Side kick variant with a 0.9-unit reach. It plays legpunch and jumphit, and death
 /// on the final hit.
 /// </summary>
 public class Right2 : MonoBehaviour {
@@ -58,8 +58,8 @@ public class Right2 : MonoBehaviour {
 			police.animation.CrossFade ("legpunch");
 			yield return new WaitForSeconds(1);
 
-        // This check omits b, so clearing b after the wind-up does not cancel the hit.
-        if (distance <= 0.9)
+        // b is checked again, so the officer's fall during the wind-up cancels the hit.
+        if (distance <= 0.9 && b)
 		{
 			gangster.animation.CrossFade("jumphit");
 			yield return new WaitForSeconds(1);
@@ -76,13 +76,16 @@ public class Right2 : MonoBehaviour {
 			else{
 				// Input is disabled before the 2 s wait, so the player cannot act before the fail
 				// dialog.
+				gangster.animation.CrossFade("death");
 				joystick.SetActive(false);
 				hitbutton.SetActive(false);
 				yield return new WaitForSeconds(2);
 				GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+				yield break;
 			}
 			
 		}
+        a = true;
 		}
 		else if (b)
 		{

@@ -59,8 +59,8 @@ public class Right4 : MonoBehaviour {
 			police.animation.CrossFade ("punch");
 			yield return new WaitForSeconds(1);
 
-        // This check omits b, so clearing b after the wind-up does not cancel the hit.
-        if (distance <= 0.9 )
+        // b is checked again, so the officer's fall during the wind-up cancels the hit.
+        if (distance <= 0.9 && b)
 		{
 			gangster.animation.CrossFade("hit");
 			yield return new WaitForSeconds(1);
@@ -82,10 +82,12 @@ public class Right4 : MonoBehaviour {
 				hitbutton.SetActive(false);
 				yield return new WaitForSeconds(2);
 				GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+				yield break;
 			}
 			
 
 		}
+        a = true;
 		}
 		else if (b)
 		{

@@ -55,8 +55,8 @@ public class Right5 : MonoBehaviour {
 		police.transform.LookAt(gangster.transform);
 		police.animation.CrossFade ("punch");
 			yield return new WaitForSeconds(1);
-        // This check omits b, so clearing b after the wind-up does not cancel the hit.
-        if (distance <= 4.5)
+        // b is checked again, so the officer's fall during the wind-up cancels the hit.
+        if (distance <= 4.5 && b)
 		{
 			gangster.animation.CrossFade("hit");
 			yield return new WaitForSeconds(1);
@@ -78,9 +78,11 @@ public class Right5 : MonoBehaviour {
 				hitbutton.SetActive(false);
 				yield return new WaitForSeconds(2);
 				GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
+				yield break;
 			}
 
 		}
+        a = true;
 		}
 		else if (b)
 		{

@@ -95,35 +95,59 @@ public class FightTests : SceneTest
     [InlineData("Left", -2, 0)]
     [InlineData("Right", 2, 0)]
     [InlineData("Back1", 0, -0.8f)]
-    public void AGangsterInReachOfASideLosesHisLastIconAndFails(string side, float x, float z)
+    [InlineData("Back4", 0, -0.8f)]
+    [InlineData("Right1", 0.8f, 0)]
+    [InlineData("Right2", 0.8f, 0)]
+    [InlineData("Right3", 0.8f, 0)]
+    public void ASideOfficerStrikesAgainAfterAStepAwayAndAHitUntilTheGangsterFails(string side, float x, float z)
     {
-        var attack = Add(Officer(0, 0), side);
-        Arm(attack, gangster, attack.gameObject, 1);
+        // The side's ray comes from a sensor that the officer's turns toward the gangster leave as it is.
+        var attack = Add(Make("sensor"), side);
+        Arm(attack, gangster, Officer(0, 0), 2);
+        var lives = (GameObject[])attack.GetType().GetField("playerLife").GetValue(attack);
         gangster.transform.position = new Vector3(x, 0, z);
 
+        Run(1.5f);
+        gangster.transform.position = new Vector3(x * 10, 0, z * 10);
+        Run(1.7f);
+        Assert.True(lives[1].activeSelf);
+
+        gangster.transform.position = new Vector3(x, 0, z);
         Run(3.2f);
-        Assert.False(((GameObject[])attack.GetType().GetField("playerLife").GetValue(attack))[0].activeSelf);
+        Assert.False(lives[1].activeSelf);
+        Assert.True(lives[0].activeSelf);
+
+        Run(3.1f);
+        Assert.False(lives[0].activeSelf);
         Assert.True(gangster.animation.IsPlaying("death"));
         Assert.False(dialogs.failedDialog.activeSelf);
 
         Run(2);
         Assert.True(dialogs.failedDialog.activeSelf);
+
+        // The fallen gangster is struck no more.
+        dialogs.failedDialog.SetActive(false);
+        Run(5);
+        Assert.False(dialogs.failedDialog.activeSelf);
     }
 
-    [Fact]
-    public void WithBClearedTheSideOfficerDoesNotSwing()
+    [Theory]
+    [InlineData(0.1f)]
+    [InlineData(1.5f)]
+    public void WithBClearedBeforeTheSwingOrDuringTheWindUpTheSideOfficerLandsNoBlow(float clearedAt)
     {
         var officer = Officer(0, 0);
         var back = officer.AddComponent<Back>();
         Arm(back, gangster, officer, 1);
         gangster.transform.position = new Vector3(0, 0, -2);
-        Engine.Frame(0.1f);
+        Run(clearedAt);
         Back.b = false;
 
         Run(4);
 
         Assert.True(back.playerLife[0].activeSelf);
-        Assert.False(officer.animation.IsPlaying("punch"));
+        Assert.False(gangster.animation.IsPlaying("hit"));
+        Assert.Equal(clearedAt > 1, officer.animation.IsPlaying("punch"));
     }
 
     [Fact]
@@ -156,6 +180,12 @@ public class FightTests : SceneTest
 
         Run(2);
         Assert.True(dialogs.successDialog.activeSelf);
+
+        // Blows at the fallen officer win nothing more.
+        dialogs.successDialog.SetActive(false);
+        Tap(camera, hit);
+        Run(4.5f);
+        Assert.False(dialogs.successDialog.activeSelf);
     }
 
     [Fact]
@@ -220,6 +250,12 @@ public class FightTests : SceneTest
             Assert.False(dialogs.successDialog.activeSelf);
         }
         Assert.True(dialogs.successDialog.activeSelf);
+
+        // Blows at the fallen last officer win nothing more.
+        dialogs.successDialog.SetActive(false);
+        Tap(camera, hit);
+        Run(4.5f);
+        Assert.False(dialogs.successDialog.activeSelf);
     }
 
     [Fact]
