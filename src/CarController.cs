@@ -168,8 +168,8 @@ public class CarController : MonoBehaviour
         void Update()
         { 
         RotateTyres ();
-        // Tyre rotation runs even when paused or over. Input and torque run only while play is
-        // active.
+        // Tyre rotation runs even when paused or over, but for tyres 4 and 5 with
+        // isGameHasMoreTires. Input and torque run only while play is active.
         if (!isPaused && !isGameOver && isGameStart && !TimeController.isTimeOver && !TimeController.isGamePaused)
         {
             #region DesktopLogics
@@ -557,7 +557,9 @@ public class CarController : MonoBehaviour
 	{
 		foreach (Transform item in tyre)
 		{
-			// Every tyre spins at wheel 0's rpm.
+			// Every tyre spins at wheel 0's rpm, but for 4 and 5 with isGameHasMoreTires, which Update
+			// spins at their own wheels' rpm.
+			if (isGameHasMoreTires && (item == tyre[4] || item == tyre[5])) continue;
 			item.Rotate(GetCollider(0).rpm * 6 * Time.deltaTime, 0, 0);
 		}
 	}
