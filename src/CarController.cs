@@ -41,7 +41,7 @@ public class CarController : MonoBehaviour
 	public float totalRotation;
     bool reachedMaxRotation;
     bool isMouseUp;
-    int platform;
+    RuntimePlatform platform;
 	RaycastHit hitt;
     public int i;
        RaycastHit hit;
@@ -110,25 +110,22 @@ public class CarController : MonoBehaviour
 
 		apply_gas = false;
         apply_brakes = false;
-        platform = (int)Application.platform;
+        platform = Application.platform;
         carscript=(CarController)transform.GetComponent("CarController");
         flag = false;
         // Each pad keeps its y and depth, but its x is set from the right screen edge (gas 70,
         // gear 100, brake 160 through Utilsss.getX), so the pads stay anchored on any width.
         Vector3 temppos1 = hcamera.WorldToScreenPoint(GasPad.transform.position);
         temppos1.x = Screen.width - Utilsss.getX(70);
-        Vector3 gaspadvector = hcamera.ScreenToWorldPoint(temppos1);
-        GasPad.transform.position = gaspadvector;
+        GasPad.transform.position = hcamera.ScreenToWorldPoint(temppos1);
         temppos1 = hcamera.WorldToScreenPoint(BreakPad.transform.position);
         temppos1.x = Screen.width - Utilsss.getX(160);
-        Vector3 breakpadvector = hcamera.ScreenToWorldPoint(temppos1);
-        BreakPad.transform.position = breakpadvector;
+        BreakPad.transform.position = hcamera.ScreenToWorldPoint(temppos1);
 
 
         temppos1 = hcamera.WorldToScreenPoint(GearPad.transform.position);
         temppos1.x = Screen.width - Utilsss.getX(100);
-        Vector3 gearpadvector = hcamera.ScreenToWorldPoint(temppos1);
-        GearPad.transform.position = gearpadvector;
+        GearPad.transform.position = hcamera.ScreenToWorldPoint(temppos1);
         // With the default of 15 this gives 18. A stored 0 gives infinity, because this is float
         // division.
         divider = 270f / PlayerPrefs.GetInt("steer", 15);
@@ -176,7 +173,7 @@ public class CarController : MonoBehaviour
             ray = hcamera.ScreenPointToRay(Input.mousePosition);
 
 			if (Input.touchCount > 0) {
-				ray = hcamera.ScreenPointToRay((Vector3)Input.GetTouch(0).position);
+				ray = hcamera.ScreenPointToRay(Input.GetTouch(0).position);
 		
 			}
             // Reset every frame because braking moves the centre of mass to Center_of_Mass_Break.
@@ -197,7 +194,7 @@ public class CarController : MonoBehaviour
 
 			if (inputnumbers == 0)
 			{
-				if (platform == 11 || platform == 8)
+				if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer)
 				{
 					power = 0;
 					brake = 0;
@@ -208,7 +205,7 @@ public class CarController : MonoBehaviour
 			touchDown=false;
 			// Mouse path: gas counts while the button is held, but brake, camera and gear react
 			// only on press.
-			if (platform == 0 || platform == 7)
+			if (platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor)
 			{
 
 				ray = hcamera.ScreenPointToRay(Input.mousePosition);
