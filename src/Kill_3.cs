@@ -80,7 +80,7 @@ public class Kill_3 : MonoBehaviour
 		yield return new WaitForSeconds(0.5f);
 		audio.clip = punchSound;
 		audio.PlayOneShot(punchSound);
-		this.s = true;;
+		this.s = true;
 	}
 		
 	void Jumpp2()
@@ -88,7 +88,7 @@ public class Kill_3 : MonoBehaviour
         gangster.animation.CrossFade("stick");
 		if(s1)
 		{
-			StartCoroutine("sound1");;
+			StartCoroutine("sound1");
 		}
 		
 		if (distance <= 0.9f && a)

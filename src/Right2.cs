@@ -29,14 +29,14 @@ public class Right2 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 fwd = transform.TransformDirection(Vector3.right);
+		Vector3 right = transform.TransformDirection(Vector3.right);
 		
-		Debug.DrawRay(transform.position + new Vector3(riteoffSets.x,riteoffSets.y,riteoffSets.z),fwd, Color.red);
+		Debug.DrawRay(transform.position + new Vector3(riteoffSets.x,riteoffSets.y,riteoffSets.z),right, Color.red);
 
         distance = Vector3.Distance(gangster.transform.position, police.transform.position);
 		
 
-        if (Physics.Raycast(transform.position + new Vector3(riteoffSets.x, riteoffSets.y, riteoffSets.z), fwd, out ritehit, 6) && distance <= 0.9 && a)
+        if (Physics.Raycast(transform.position + new Vector3(riteoffSets.x, riteoffSets.y, riteoffSets.z), right, out ritehit, 6) && distance <= 0.9 && a)
 		{   
 			police.transform.LookAt(gangster.transform);
 			StartCoroutine("kill");
