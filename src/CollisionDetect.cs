@@ -25,7 +25,7 @@ public class CollisionDetect : MonoBehaviour {
 	/// Static, so it keeps its value across scene reloads; Start resets it so a reloaded level can
 	/// pay the reward again.
 	/// </summary>
-	private static bool val=false;
+	private static bool rewardPaid=false;
 	private static bool val2;
 	public int n;
 	
@@ -35,7 +35,7 @@ public class CollisionDetect : MonoBehaviour {
 		s1 = true;
 		n=0;
 		a = true;
-		val =false;
+		rewardPaid =false;
 		val2 = false;
 
 	}
@@ -208,14 +208,14 @@ public class CollisionDetect : MonoBehaviour {
 
 		if(hit.collider.name == "destination"){
 			Debug.Log(hit.collider.name);
-			// Contact callbacks repeat while touching, so val limits the reward to one payment per
-			// level.
-			if(!val){
+			// Contact callbacks repeat while touching, so rewardPaid limits the reward to one payment
+			// per level.
+			if(!rewardPaid){
 
 				// GetInt returns 0 for a missing key, so the first reward stores 100.
 				PlayerPrefs.SetInt("myCash", PlayerPrefs.GetInt("myCash")+100);
 				tmCash.text = PlayerPrefs.GetInt("myCash").ToString();
-				val =true;
+				rewardPaid =true;
 				Time.timeScale = 0f;
 				GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
 				controls.SetActive(false);

@@ -36,7 +36,7 @@ public class Kill_3 : MonoBehaviour
     {
 		n = 2;
         a = true;
-        val = false;
+        rewardPaid = false;
         val2 = false;
 		this.s = true;
 		s1 = true;
@@ -46,7 +46,7 @@ public class Kill_3 : MonoBehaviour
 	/// Static, so the once-only cash reward survives a scene reload. Start clears it so each run of
 	/// the stage can pay again.
 	/// </summary>
-	static bool val = false;
+	static bool rewardPaid = false;
 	private static bool val2;
 	
     void Update()
@@ -209,12 +209,12 @@ public class Kill_3 : MonoBehaviour
 		Debug.Log(hit.collider.name);
 		if(hit.collider.name == "destination"){
 			Debug.Log(hit.collider.name);
-			if(val == false)
+			if(rewardPaid == false)
 			{
 				// GetInt returns 0 for a missing key, so the first reward stores 100.
 				PlayerPrefs.SetInt("myCash", PlayerPrefs.GetInt("myCash") + 100); 
 				tmCash.text = PlayerPrefs.GetInt("myCash").ToString();
-				val = true;
+				rewardPaid = true;
 				// At timeScale 0 WaitForSeconds never finishes, so pending strike and sound
 				// coroutines stall behind the dialog.
 				Time.timeScale = 0;

@@ -40,7 +40,7 @@ public class Kill_5 : MonoBehaviour
 		// carries on from Kill_4's 1.
 		n = 1;
         a = true;
-        val = false;
+        rewardPaid = false;
         val2 = false;
 		this.s = true;
 		s1 = true;
@@ -50,7 +50,7 @@ public class Kill_5 : MonoBehaviour
 	/// Static, so the once-only cash reward survives a scene reload. Kill_4 keeps its own separate
 	/// flag.
 	/// </summary>
-	static bool val = false;
+	static bool rewardPaid = false;
 	private static bool val2;
 	
     void Update()
@@ -237,12 +237,12 @@ public class Kill_5 : MonoBehaviour
 		Debug.Log(hit.collider.name);
 		if(hit.collider.name == "destination"){
 			Debug.Log(hit.collider.name);
-			if(val == false)
+			if(rewardPaid == false)
 			{
 				// GetInt returns 0 for a missing key, so the first reward stores 100.
 				PlayerPrefs.SetInt("myCash", PlayerPrefs.GetInt("myCash") + 100); 
 				tmCash.text = PlayerPrefs.GetInt("myCash").ToString();
-				val = true;
+				rewardPaid = true;
 				// At timeScale 0 WaitForSeconds never finishes, so pending strike and sound
 				// coroutines stall behind the dialog.
 				Time.timeScale = 0;

@@ -24,7 +24,7 @@ public class Kill_6 : MonoBehaviour {
 	public TextMesh policeman;
 	private int life=150;
 	public int lifeCount; 
-	static bool val=false;
+	static bool rewardPaid=false;
 	static bool val2=false;
 	
 	// Use this for initialization
@@ -33,7 +33,7 @@ public class Kill_6 : MonoBehaviour {
 	
 						n=2;
 		a = true;
-		val = false;
+		rewardPaid = false;
 						val2=false;
 		s = true;
 		s1 = true;
@@ -212,13 +212,13 @@ public class Kill_6 : MonoBehaviour {
 		Debug.Log (hit.collider.name);
 		if (hit.collider.name == "destination") {	
 			Debug.Log (hit.collider.name);
-			// val is static, so it outlives this component and is reset in Start. It makes the 100
-			// cash award and the success dialog happen only once.
-			if(val==false)
+			// rewardPaid is static, so it outlives this component and is reset in Start. It makes the
+			// 100 cash award and the success dialog happen only once.
+			if(rewardPaid==false)
 			{
 				PlayerPrefs.SetInt ("myCash",PlayerPrefs.GetInt ("myCash")+100);
 				tmCash.text=PlayerPrefs.GetInt ("myCash").ToString();
-				val=true;
+				rewardPaid=true;
 				// With timeScale at 0, WaitForSeconds in running coroutines stops advancing until
 				// it is restored.
 				Time.timeScale=0;

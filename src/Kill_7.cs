@@ -34,7 +34,7 @@ public class Kill_7 : MonoBehaviour
 	int life=150;
 	
 
-	static bool val=false;
+	static bool rewardPaid=false;
 
 
 	void  Start ()
@@ -43,7 +43,7 @@ public class Kill_7 : MonoBehaviour
 		// falls.
 		n=3;
 		this.a=true;
-		val=false;
+		rewardPaid=false;
 		val2=false;
 		this.s=true;
 		this.s1=true;
@@ -265,15 +265,15 @@ public class Kill_7 : MonoBehaviour
 	void OnControllerColliderHit(ControllerColliderHit hit)
 	{
 		Debug.Log(hit.collider.name);
-		// val pays the reward once per scene load: myCash 250 becomes 350.
+		// rewardPaid lets the reward pay once per scene load: myCash 250 becomes 350.
 		if(hit.collider.name == "destination" )
 		{
 			Debug.Log(hit.collider.name);
-			if (!val)
+			if (!rewardPaid)
 			{
 				PlayerPrefs.SetInt("myCash", PlayerPrefs.GetInt("myCash")+100);
 				tmCash.text = PlayerPrefs.GetInt("myCash").ToString();
-				val = true;	
+				rewardPaid = true;	
 				// A timeScale of 0 also stalls WaitForSeconds in every running coroutine.
 				Time.timeScale = 0;
 				GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();

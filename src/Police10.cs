@@ -18,12 +18,12 @@ public class Police10 : MonoBehaviour {
 	public TextMesh policeman;
 	public int lifeCount;
 	public int n;
-	static bool val = false;
+	static bool rewardPaid = false;
 
 	void Start () {
 		n = 3;
 		a = true;
-		val = false;
+		rewardPaid = false;
 	}
 
 	void Update () {
@@ -77,10 +77,10 @@ public class Police10 : MonoBehaviour {
 	void OnControllerColliderHit (ControllerColliderHit hit) {
 		Debug.Log (hit.collider.name);
 		if (hit.collider.name == "destination") {
-			if (!val) {
+			if (!rewardPaid) {
 				PlayerPrefs.SetInt ("myCash", PlayerPrefs.GetInt ("myCash") + 100);
 				tmCash.text = PlayerPrefs.GetInt ("myCash").ToString ();
-				val = true;
+				rewardPaid = true;
 				Time.timeScale = 0;
 				GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success ();
 				controls.SetActive (false);

@@ -29,7 +29,7 @@ public class Police6 : MonoBehaviour {
 	/// Static, so every Police6 instance shares it. Start clears it so the cash reward can be
 	/// granted again in a new run.
 	/// </summary>
-	private static bool val = false;
+	private static bool rewardPaid = false;
 	private static bool val2;
 	
 	
@@ -38,7 +38,7 @@ public class Police6 : MonoBehaviour {
 
 		a =true;
 	
-		val = false;
+		rewardPaid = false;
 		val2 = false;
 
 		s = true;
@@ -219,12 +219,12 @@ public class Police6 : MonoBehaviour {
 		if (hit.collider.name == "destination") 
 		{
 			Debug.Log(hit.collider.name);
-			if (!val) 
+			if (!rewardPaid) 
 			{
 				PlayerPrefs.SetInt ("myCash", PlayerPrefs.GetInt ("myCash") + 100);
 				tmCash.text =PlayerPrefs.GetInt ("myCash").ToString ();
 				
-				val = true;
+				rewardPaid = true;
 				// A zero timeScale also stalls any WaitForSeconds still pending in kill, kill2 or
 				// the sound coroutines.
 				Time.timeScale = 0;
@@ -237,7 +237,8 @@ public class Police6 : MonoBehaviour {
 			
 		}
 		
-		// Unlike the goal, this is not guarded by val, so each contact shows the dialog again.
+		// Unlike the goal, this is not guarded by rewardPaid, so each contact shows the dialog
+		// again.
 		if (hit.collider.tag == "fail") 
 		{
 			GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Failed ();

@@ -27,7 +27,7 @@ public class Police7 : MonoBehaviour {
 
 
 	
-	private static bool val = false;
+	private static bool rewardPaid = false;
 	private static bool val2;
 	
 	
@@ -37,7 +37,7 @@ public class Police7 : MonoBehaviour {
 
 		a =true;
 	
-		val = false;
+		rewardPaid = false;
 		val2 = false;
 	}
 
@@ -115,7 +115,7 @@ public class Police7 : MonoBehaviour {
 					yield return new WaitForSeconds (2f);
 					police1.GetComponent<Animation>().enabled = false;
 					// Police8 is enabled before this script is disabled. On its first enable, its
-					// Start resets val and n.
+					// Start resets rewardPaid and n.
 					gangster.GetComponent<Police8>().enabled = true;
 					gangster.GetComponent<Police7>().enabled = false;
 					
@@ -135,12 +135,12 @@ public class Police7 : MonoBehaviour {
 		if (hit.collider.name == "destination") 
 		{
 			Debug.Log(hit.collider.name);
-			if (!val) 
+			if (!rewardPaid) 
 			{
 				PlayerPrefs.SetInt ("myCash", PlayerPrefs.GetInt ("myCash") + 100);
 				tmCash.text =PlayerPrefs.GetInt ("myCash").ToString ();
 				
-				val = true;
+				rewardPaid = true;
 				// A zero timeScale also stalls the WaitForSeconds pending in kill.
 				Time.timeScale = 0;
 

@@ -23,7 +23,7 @@ public class Police8 : MonoBehaviour {
 	public int n;
 
 	
-	private static bool val = false;
+	private static bool rewardPaid = false;
 	private static bool val2;
 	
 	
@@ -34,7 +34,7 @@ public class Police8 : MonoBehaviour {
 		// This matches the n = 1 set by Police7 at the handover.
 		n = 1;
 	
-		val = false;
+		rewardPaid = false;
 		val2 = false;
 	}
 
@@ -129,12 +129,12 @@ public class Police8 : MonoBehaviour {
 		if (hit.collider.name == "destination") 
 		{
 			Debug.Log(hit.collider.name);
-			if (!val) 
+			if (!rewardPaid) 
 			{
 				PlayerPrefs.SetInt ("myCash", PlayerPrefs.GetInt ("myCash") + 100);
 				tmCash.text =PlayerPrefs.GetInt ("myCash").ToString ();
 				
-				val = true;
+				rewardPaid = true;
 				// A zero timeScale also stalls the WaitForSeconds pending in kill.
 				Time.timeScale = 0;
 

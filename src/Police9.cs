@@ -28,10 +28,10 @@ public class Police9 : MonoBehaviour {
 	void Start () {
 		n=2;
 		a=true;
-		val=false;
+		rewardPaid=false;
 		val2=false;
 	}
-	static bool val=false;
+	static bool rewardPaid=false;
 
 	// Update is called once per frame
 	void Update () {
@@ -115,14 +115,14 @@ public class Police9 : MonoBehaviour {
 		if(hit.collider.name == "destination")
 		{
 			Debug.Log(hit.collider.name);
-			// val keeps repeated contacts with the destination from paying the 100 cash more than
-			// once. Start resets it.
-			if(!val)
+			// rewardPaid keeps repeated contacts with the destination from paying the 100 cash more
+			// than once. Start resets it.
+			if(!rewardPaid)
 			{
 				
 				PlayerPrefs.SetInt("myCash",PlayerPrefs.GetInt("myCash")+100);		
 				tmCash.text=PlayerPrefs.GetInt("myCash").ToString();
-				val=true;
+				rewardPaid=true;
 				// timeScale 0 also halts WaitForSeconds coroutines.
 				Time.timeScale=0;
 				GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();

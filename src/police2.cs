@@ -29,12 +29,12 @@ public class Police2 : MonoBehaviour
 	private int life = 150;
 	private static bool val2;
 	public int n;
-	static bool val = false;
+	static bool rewardPaid = false;
 	void Start ()
 	{
 		n=1;
 		a=true;
-		val = false;
+		rewardPaid = false;
 		val2 = false;
 		s=true;
 		s1=true;
@@ -220,11 +220,12 @@ public class Police2 : MonoBehaviour
 		Debug.Log(hit.collider.name);
 		if(hit.collider.name == "destination" ){
 			Debug.Log(hit.collider.name);
-			// val is static and reset in Start, so the 100 cash is added only on the first touch.
-			if (val==false){
+			// rewardPaid is static and reset in Start, so the 100 cash is added only on the first
+			// touch.
+			if (rewardPaid==false){
 				PlayerPrefs.SetInt ("myCash", PlayerPrefs.GetInt ("myCash") + 100);
 				tmCash.text = PlayerPrefs.GetInt ("myCash").ToString ();
-				val = true;
+				rewardPaid = true;
 				// Timescale 0 also freezes every pending WaitForSeconds.
 				Time.timeScale = 0;
 				GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success();

@@ -29,13 +29,13 @@ public class Police3 : MonoBehaviour
 	private int life = 150;
 	private static bool val2;
 	public int n;
-	static bool val = false;
+	static bool rewardPaid = false;
 	void Start ()
 	{
 		// Officer number shown by policeman. It becomes 3 once this officer falls.
 		n=2;
 		a=true;
-		val = false;
+		rewardPaid = false;
 		val2 = false;
 		s=true;
 		s1=true;
@@ -222,11 +222,12 @@ public class Police3 : MonoBehaviour
 		Debug.Log(hit.collider.name);
 		if(hit.collider.name == "destination" ){
 			Debug.Log(hit.collider.name);
-			// val is static and reset in Start, so the reward is paid once per Police3 start.
-			if (val==false){
+			// rewardPaid is static and reset in Start, so the reward is paid once per Police3
+			// start.
+			if (rewardPaid==false){
 				PlayerPrefs.SetInt ("myCash", PlayerPrefs.GetInt ("myCash") + 100);
 				tmCash.text = PlayerPrefs.GetInt ("myCash").ToString ();
-				val = true;
+				rewardPaid = true;
 				Time.timeScale = 0;
 				GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success();
 				controls.SetActive(false);

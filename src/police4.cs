@@ -28,13 +28,13 @@ public class Police4 : MonoBehaviour
 	private int life = 150;
 	private static bool val2;
 	public int n;
-	static bool val = false;
+	static bool rewardPaid = false;
 	void Start ()
 	{
 		// Officer number shown by policeman. It becomes 4 when this officer falls.
 		n=3;
 		a=true;
-		val = false;
+		rewardPaid = false;
 		val2 = false;
 		s=true;
 		s1=true;
@@ -219,11 +219,12 @@ public class Police4 : MonoBehaviour
 		Debug.Log(hit.collider.name);
 		if(hit.collider.name == "destination" ){
 			Debug.Log(hit.collider.name);
-			// val is static, so only the first destination touch after Start adds the 100 cash.
-			if (val==false){
+			// rewardPaid is static, so only the first destination touch after Start adds the 100
+			// cash.
+			if (rewardPaid==false){
 				PlayerPrefs.SetInt ("myCash", PlayerPrefs.GetInt ("myCash") + 100);
 				tmCash.text = PlayerPrefs.GetInt ("myCash").ToString ();
-				val = true;
+				rewardPaid = true;
 				Time.timeScale = 0;
 				GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success();
 				controls.SetActive(false);

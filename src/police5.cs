@@ -23,12 +23,12 @@ public class Police5 : MonoBehaviour
 	private int life = 150;
 	private static bool val2;
 	public int n;
-	static bool val = false;
+	static bool rewardPaid = false;
 	void Start ()
 	{
 		n=4;
 		a=true;
-		val = false;
+		rewardPaid = false;
 		val2 = false;
 	}
 	void Update ()
@@ -116,11 +116,11 @@ public class Police5 : MonoBehaviour
 		Debug.Log(hit.collider.name);
 		if(hit.collider.name == "destination" ){
 			Debug.Log(hit.collider.name);
-			// val is static and reset in Start, so the cash is added once.
-			if (val==false){
+			// rewardPaid is static and reset in Start, so the cash is added once.
+			if (rewardPaid==false){
 				PlayerPrefs.SetInt ("myCash", PlayerPrefs.GetInt ("myCash") + 100);
 				tmCash.text = PlayerPrefs.GetInt ("myCash").ToString ();
-				val = true;
+				rewardPaid = true;
 				Time.timeScale = 0;
 				GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success();
 				controls.SetActive(false);
