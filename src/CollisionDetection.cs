@@ -60,7 +60,7 @@ public class CollisionDetection : MonoBehaviour {
 				carbutton.SetActive(false); 
 				arrow1.SetActive(false);
 				arrow2.SetActive(true);
-				TimeController.b=true;
+				TimeController.isStarted=true;
 				time.SetActive(true);
 				driver.SetActive(true);
 				round.SetActive(true);

@@ -51,7 +51,7 @@ public class CollisionDetection2 : MonoBehaviour {
 				arrow1.SetActive(false);
 				arrow2.SetActive(true);
 				time.SetActive(true);
-				TimeController.b=true;
+				TimeController.isStarted=true;
 				target.GetComponent<CharterScript>().enabled=true;
 				point.SetActive(true);
 				arrow3.SetActive(true);

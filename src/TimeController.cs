@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// The level's countdown, turned on with b when the gangster gets into the car. At zero the car's
-/// pads stop answering (isTimeOver) and the failed dialog shows.
+/// The level's countdown, turned on with isStarted when the gangster gets into the car. At zero the
+/// car's pads stop answering (isTimeOver) and the failed dialog shows.
 /// </summary>
 public class TimeController : MonoBehaviour {
-	public static bool b;
+	public static bool isStarted;
 	public static bool isTimeOver;
 	public static bool isGamePaused;
 	public float seconds;
@@ -17,7 +17,7 @@ public class TimeController : MonoBehaviour {
 	}
 
 	void Update () {
-		if (!b || isTimeOver || isGamePaused)
+		if (!isStarted || isTimeOver || isGamePaused)
 			return;
 		seconds -= Time.deltaTime;
 		if (seconds <= 0) {

@@ -46,7 +46,7 @@ public class RaceTests : SceneTest
     public void TheCarButtonShowsNearTheCarAndATapSwitchesToDriving()
     {
         var dialogs = Dialogs();
-        TimeController.b = false;
+        TimeController.isStarted = false;
         var gangster = Make("gangster");
         var entry = gangster.AddComponent<CollisionDetection>();
         entry.gangster = gangster;
@@ -107,7 +107,7 @@ public class RaceTests : SceneTest
         Assert.True(entry.race.activeSelf);
         Assert.True(entry.driver.activeSelf);
         Assert.True(racer.enabled);
-        Assert.True(TimeController.b);
+        Assert.True(TimeController.isStarted);
     }
 
     [Fact]
@@ -115,11 +115,11 @@ public class RaceTests : SceneTest
     {
         var dialogs = Dialogs();
         var timer = Timer(Make("time"), 3);
-        TimeController.b = false;
+        TimeController.isStarted = false;
         Run(1);
         Assert.Equal(3, timer.seconds);
 
-        TimeController.b = true;
+        TimeController.isStarted = true;
         Run(1);
         Assert.Equal("2", timer.timeText.text);
 
