@@ -8,7 +8,7 @@ public class Back : MonoBehaviour {
 	/// <summary>
 	/// Static, so every Back shares it; while false, kill neither attacks nor ends the cooldown.
 	/// </summary>
-	public static bool b;
+	public static bool canFight;
 	public GameObject[] playerLife;
 	public GameObject gangster;
 	public GameObject police;
@@ -20,7 +20,7 @@ public class Back : MonoBehaviour {
 	int life = 150;
 	void Start(){
 		a= true;
-		b= true;
+		canFight= true;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -40,12 +40,12 @@ public class Back : MonoBehaviour {
 	IEnumerator kill() {
 		yield return new WaitForSeconds(1);
 		// Update refreshes distance each frame, so leaving range during a wait cancels the attack.
-		if (distance <= 4.5 && b)
+		if (distance <= 4.5 && canFight)
 		{
 			police.transform.LookAt(gangster.transform);
 			police.animation.CrossFade("punch");
 			yield return new WaitForSeconds(1);
-			if(distance <= 4.5 && b)
+			if(distance <= 4.5 && canFight)
 			{
 				gangster.animation.CrossFade("hit");
 				yield return new WaitForSeconds(1);
@@ -71,7 +71,7 @@ public class Back : MonoBehaviour {
 		}
 		else
 		{
-			if (b)
+			if (canFight)
 			{
 				police.animation.CrossFade("idle");
 				yield return new WaitForSeconds(5);

@@ -5,7 +5,7 @@ public class Back1 : MonoBehaviour {
 	RaycastHit backhit;
 	Ray ray;
 	public bool a;
-	public static bool b;
+	public static bool canFight;
 	public GameObject[] playerLife;
 	public GameObject gangster;
 	public GameObject police;
@@ -17,7 +17,7 @@ public class Back1 : MonoBehaviour {
 	int life = 150;
 	void Start(){
 		a= true;
-		b= true;
+		canFight= true;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -36,13 +36,13 @@ public class Back1 : MonoBehaviour {
 	}
 	IEnumerator kill() {
 		yield return new WaitForSeconds(1);
-		if (distance <= 0.9 && b)
+		if (distance <= 0.9 && canFight)
 		{
 			police.transform.LookAt(gangster.transform);
 			police.animation.CrossFade("punch");
 			yield return new WaitForSeconds(1);
 			// Rechecked after the punch, so stepping back during it avoids the hit.
-			if(distance <= 0.9 && b)
+			if(distance <= 0.9 && canFight)
 			{
 				gangster.animation.CrossFade("hit");
 				yield return new WaitForSeconds(1);
@@ -68,7 +68,7 @@ public class Back1 : MonoBehaviour {
 		}
 		else
 		{
-			if (b)
+			if (canFight)
 			{
 				police.animation.CrossFade("idle");
 				// Three seconds before the officer can try again.

@@ -8,7 +8,7 @@ public class Back2 : MonoBehaviour {
 	/// <summary>
 	/// Static, so every Back2 shares it; while false, kill neither attacks nor ends the cooldown.
 	/// </summary>
-	public static bool b;
+	public static bool canFight;
 	public GameObject[] playerLife;
 	public GameObject gangster;
 	public GameObject police;
@@ -20,7 +20,7 @@ public class Back2 : MonoBehaviour {
 	int life = 150;
 	void Start(){
 		a= true;
-		b= true;
+		canFight= true;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -39,14 +39,14 @@ public class Back2 : MonoBehaviour {
 	}
 	IEnumerator kill() {
 		yield return new WaitForSeconds(1);
-		if (distance <= 0.9 && b)
+		if (distance <= 0.9 && canFight)
 		{
 			police.transform.LookAt(gangster.transform);
 			police.animation.CrossFade("legpunch");
 			yield return new WaitForSeconds(1);
 			// Update refreshes distance each frame, so leaving range during the kick avoids the
 			// hit.
-			if(distance <= 0.9 && b)
+			if(distance <= 0.9 && canFight)
 			{
 				gangster.animation.CrossFade("jumphit");
 				yield return new WaitForSeconds(1);
@@ -72,7 +72,7 @@ public class Back2 : MonoBehaviour {
 		}
 		else
 		{
-			if (b)
+			if (canFight)
 			{
 				police.animation.CrossFade("idle");
 				yield return new WaitForSeconds(2);

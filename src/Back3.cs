@@ -8,7 +8,7 @@ public class Back3 : MonoBehaviour {
 	/// <summary>
 	/// Static, so every Back3 shares it; while false, kill neither attacks nor ends the cooldown.
 	/// </summary>
-	public static bool b;
+	public static bool canFight;
 	public GameObject[] playerLife;
 	public GameObject gangster;
 	public GameObject police;
@@ -20,7 +20,7 @@ public class Back3 : MonoBehaviour {
 	int life = 150;
 	void Start(){
 		a= true;
-		b= true;
+		canFight= true;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -41,12 +41,12 @@ public class Back3 : MonoBehaviour {
 	}
 	IEnumerator kill() {
 		yield return new WaitForSeconds(1);
-		if (distance <= 0.9 && b)
+		if (distance <= 0.9 && canFight)
 		{
 			police.transform.LookAt(gangster.transform);
 			police.animation.CrossFade("punch");
 			yield return new WaitForSeconds(1);
-			if(distance <= 0.9 && b)
+			if(distance <= 0.9 && canFight)
 			{
 				gangster.animation.CrossFade("hit");
 				yield return new WaitForSeconds(1);
@@ -72,7 +72,7 @@ public class Back3 : MonoBehaviour {
 		}
 		else
 		{
-            if (b)
+            if (canFight)
             {
 			    police.animation.CrossFade("idle");
 			    yield return new WaitForSeconds(2);

@@ -9,7 +9,7 @@ public class Back4 : MonoBehaviour {
 	RaycastHit backhit;
 	Ray ray;
 	public bool a;
-	public static bool b;
+	public static bool canFight;
 	public GameObject[] playerLife;
 	private int life=150;
 	public GameObject gangster;
@@ -24,7 +24,7 @@ public class Back4 : MonoBehaviour {
 	
 	void Start () {
 		a = true;
-		b = true;
+		canFight = true;
 	
 	}
 	
@@ -53,11 +53,11 @@ public class Back4 : MonoBehaviour {
 		
 		yield return new WaitForSeconds(1);
 		
-		if (distance<=0.9 && b==true) {
+		if (distance<=0.9 && canFight==true) {
 			police.transform.LookAt(gangster.transform);
 			police.GetComponent<Animation>().CrossFade("legpunch");
 			yield return new WaitForSeconds(1);
-			if (distance<=0.9 && b==true)
+			if (distance<=0.9 && canFight==true)
 			{
 				gangster.GetComponent<Animation>().CrossFade("jumphit");
 				yield return new WaitForSeconds(1);
@@ -88,7 +88,7 @@ public class Back4 : MonoBehaviour {
 			
 			
 		}
-		else if(b==true)
+		else if(canFight==true)
 		{
 			police.GetComponent<Animation>().CrossFade("idle");
 			yield return new WaitForSeconds(2);

@@ -9,7 +9,7 @@ public class Back6 : MonoBehaviour {
 	RaycastHit backhit;
 	Ray ray;
 	public bool a;
-	public static bool b;
+	public static bool canFight;
 	public GameObject[] playerLife;
 	private int life=150;
 	public GameObject gangster;
@@ -24,7 +24,7 @@ public class Back6 : MonoBehaviour {
 	
 	void Start () {
 		a = true;
-		b = true;
+		canFight = true;
 	
 	}
 	
@@ -52,11 +52,11 @@ public class Back6 : MonoBehaviour {
 		
 		yield return new WaitForSeconds(1);
 		
-		if (distance<=4.5 && b==true) {
+		if (distance<=4.5 && canFight==true) {
 			police.transform.LookAt(gangster.transform);
 			police.GetComponent<Animation>().CrossFade("punch");
 			yield return new WaitForSeconds(1);
-			if (distance<=4.5 && b==true)
+			if (distance<=4.5 && canFight==true)
 			{
 				gangster.GetComponent<Animation>().CrossFade("hit");
 				yield return new WaitForSeconds(1);
@@ -87,7 +87,7 @@ public class Back6 : MonoBehaviour {
 			
 			
 		}
-		else if(b==true)
+		else if(canFight==true)
 		{
 			police.GetComponent<Animation>().CrossFade("idle");
 			yield return new WaitForSeconds(2);

@@ -103,12 +103,12 @@ public class CollisionDetect : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 			if (distance <= 0.9)
 			{
-				Front.b = false;
+				Front.canFight = false;
 				police.animation.CrossFade("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);			
 				yield return new WaitForSeconds(1f);	
-				Front.b= true;
+				Front.canFight= true;
 				life--;	
 				// Requires lifeCount from 1 to playerLife.Length. For example, lifeCount 3 hides
 				// playerLife[2] and drops to 2; at 1 the last icon is hidden and the death branch
@@ -125,10 +125,10 @@ public class CollisionDetect : MonoBehaviour {
 					audio.PlayOneShot (hitsound);
 					lifebar.SetActive (false);	
 					n = 1;
-					Front.b = false;
-					Right.b = false;
-					Left.b = false;
-					Back.b = false;
+					Front.canFight = false;
+					Right.canFight = false;
+					Left.canFight = false;
+					Back.canFight = false;
 					police.GetComponent<BoxCollider> ().enabled = false;
 					// The 2 s delay lets the death animation play before the success dialog.
 					yield return new WaitForSeconds (2.0f);
@@ -162,12 +162,12 @@ public class CollisionDetect : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 			if (distance <= 0.9)
 			{
-				Front.b = false;
+				Front.canFight = false;
 				police.animation.CrossFade("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);			
 				yield return new WaitForSeconds(1f);	
-				Front.b= true;
+				Front.canFight= true;
 				life--;	
 				playerLife[lifeCount - 1].SetActive (false);
 				if (lifeCount > 1)
@@ -181,10 +181,10 @@ public class CollisionDetect : MonoBehaviour {
 					audio.PlayOneShot (hitsound);
 					lifebar.SetActive (false);	
 					n = 1;
-					Front.b = false;
-					Right.b = false;
-					Left.b = false;
-					Back.b = false;
+					Front.canFight = false;
+					Right.canFight = false;
+					Left.canFight = false;
+					Back.canFight = false;
 					police.GetComponent<BoxCollider> ().enabled = false;
 					yield return new WaitForSeconds (2.0f);
 					GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success ();

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A forward officer with its own statics b and d.
+/// A forward officer with its own statics canFight and d.
 /// </summary>
 public class Front4 : FrontOfficer<Front4> {
 }

@@ -2,10 +2,10 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// PoliceDemo for the forward officers Front1 to Front5: each T holds its own statics b and d, which
-/// the kill and police scripts of its level set. Enemy chase and attack. The police walks toward
-/// the gangster between 4.5 and 20 units and attacks when the forward ray hits within 6 units and
-/// distance is at most 5.
+/// PoliceDemo for the forward officers Front1 to Front5: each T holds its own statics canFight and
+/// d, which the kill and police scripts of its level set. Enemy chase and attack. The police walks
+/// toward the gangster between 4.5 and 20 units and attacks when the forward ray hits within 6 units
+/// and distance is at most 5.
 /// </summary>
 public class FrontOfficer<T> : MonoBehaviour {
     
@@ -18,7 +18,7 @@ public class FrontOfficer<T> : MonoBehaviour {
 	public GameObject hitbutton;
 	public int lifeCount;
 	private int life = 150;
-	public static bool b;
+	public static bool canFight;
 	RaycastHit hit;
 	public Vector3 frontoffSets;
 	Ray ray;
@@ -28,7 +28,7 @@ public class FrontOfficer<T> : MonoBehaviour {
 	
 	void Start () {
 		a=true;
-		b=true;
+		canFight=true;
 		c=true;
 		d=true;
 	}
@@ -42,9 +42,9 @@ public class FrontOfficer<T> : MonoBehaviour {
 				Debug.DrawRay(transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z),fwd, Color.red);
 
         distance = Vector3.Distance(gangster.transform.position, police.transform.position);
-		// c blocks walking during an attack. b is static, so clearing it stops walking and
+		// c blocks walking during an attack. canFight is static, so clearing it stops walking and
 		// attacking for every instance.
-		if(distance>=4.5 && distance<=20 && c && b)
+		if(distance>=4.5 && distance<=20 && c && canFight)
 		{   
 			police.animation.Play("walk");
 			police.transform.LookAt(gangster.transform);
@@ -52,7 +52,7 @@ public class FrontOfficer<T> : MonoBehaviour {
 			
 			
 		}
-		else if(a && b)
+		else if(a && canFight)
 		{   
 			police.animation.CrossFade("idle");
 
@@ -76,12 +76,12 @@ public class FrontOfficer<T> : MonoBehaviour {
 	IEnumerator kill()
 	{
 		yield return new WaitForSeconds(1);
-		if (distance <= 5 && b)
+		if (distance <= 5 && canFight)
 		{   
 			police.transform.LookAt(gangster.transform);
 			police.animation.CrossFade ("punch");
 				yield return new WaitForSeconds(1);
-			if (distance <= 5 && b)
+			if (distance <= 5 && canFight)
 			{   
 				police.transform.LookAt(gangster.transform);
 				gangster.animation.CrossFade("hit");
@@ -108,7 +108,7 @@ public class FrontOfficer<T> : MonoBehaviour {
 		}
 		else
 		{
-			if(b)
+			if(canFight)
 			{
 			police.animation.CrossFade("idle");
 			}

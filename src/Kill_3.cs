@@ -121,12 +121,12 @@ public class Kill_3 : MonoBehaviour
             // Stepping away cancels the hit.
             if (distance <= 0.9f)
             {
-                Front.b = false;
+                Front.canFight = false;
                 police.animation.CrossFade("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot(hitsound);
                 yield return new WaitForSeconds(1f);
-                Front.b = true;
+                Front.canFight = true;
                 life--;
                 // Each landed hit hides one pip, last index first, so lifeCount must start between
                 // 1 and playerLife.Length. With 3 pips, hits hide 2, 1 and then 0, and the third
@@ -141,10 +141,10 @@ public class Kill_3 : MonoBehaviour
 			      	audio.PlayOneShot(hitsound);
                     lifebar.SetActive(false);
                     n = 3;
-                    Front.b = false;
-                    Right.b = false;
-                    Left.b = false;
-                    Back.b = false;
+                    Front.canFight = false;
+                    Right.canFight = false;
+                    Left.canFight = false;
+                    Back.canFight = false;
                     yield return new WaitForSeconds(2f);
                     GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
                     yield break;
@@ -170,13 +170,13 @@ public class Kill_3 : MonoBehaviour
 
             if (distance <= 0.9f)
             { 
-                Front.b = false;
+                Front.canFight = false;
                 police.animation.CrossFade("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot(hitsound);
                 yield return new WaitForSeconds(1f);
 				
-                Front.b = true;
+                Front.canFight = true;
                 life--;
                 playerLife[lifeCount - 1].SetActive(false);
 
@@ -189,10 +189,10 @@ public class Kill_3 : MonoBehaviour
 					audio.PlayOneShot(hitsound);
                     lifebar.SetActive(false);
                     n = 3;
-                    Front.b = false;
-                    Right.b = false;
-                    Left.b = false;
-                    Back.b = false;
+                    Front.canFight = false;
+                    Right.canFight = false;
+                    Left.canFight = false;
+                    Back.canFight = false;
                     yield return new WaitForSeconds(2f);
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
 					yield break;

@@ -121,12 +121,12 @@ public class Kill_4 : MonoBehaviour
             // Stepping away cancels the hit.
             if (distance <= 0.9f)
             {
-                Front1.b = false;
+                Front1.canFight = false;
                 police1.animation.CrossFade("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot(hitsound);
                 yield return new WaitForSeconds(1f);
-                Front1.b = true;
+                Front1.canFight = true;
                 life--;
                 // Each landed hit hides one pip, last index first, so lifeCount must start between
                 // 1 and playerLife.Length. With 2 pips, hits hide 1 and then 0, and the second hit
@@ -151,10 +151,10 @@ public class Kill_4 : MonoBehaviour
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar = 2;
                     n = 1;
-                    Front1.b = false;
-                    Right1.b = false;
-                    Left1.b = false;
-                    Back1.b = false;
+                    Front1.canFight = false;
+                    Right1.canFight = false;
+                    Left1.canFight = false;
+                    Back1.canFight = false;
                     // The death animation gets 2 s before the officer's Animation component is
                     // disabled.
                     yield return new WaitForSeconds(2f);
@@ -188,13 +188,13 @@ public class Kill_4 : MonoBehaviour
 
             if (distance <= 0.9f)
             { 
-                Front1.b = false;
+                Front1.canFight = false;
                 police1.animation.CrossFade("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot(hitsound);
                 yield return new WaitForSeconds(1f);
 				
-                Front1.b = true;
+                Front1.canFight = true;
                 life--;
                 playerLife[lifeCount - 1].SetActive(false);
 
@@ -215,10 +215,10 @@ public class Kill_4 : MonoBehaviour
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar = 2;
                     n = 1;
-                    Front1.b = false;
-                    Right1.b = false;
-                    Left1.b = false;
-                    Back1.b = false;
+                    Front1.canFight = false;
+                    Right1.canFight = false;
+                    Left1.canFight = false;
+                    Back1.canFight = false;
                     yield return new WaitForSeconds(2f);
 					round.SetActive(false);
 					police1.GetComponent<Animation>().enabled = false;

@@ -123,12 +123,12 @@ public class Kill_5 : MonoBehaviour
             // Stepping away cancels the hit.
             if (distance <= 0.9f)
             {
-                Front2.b = false;
+                Front2.canFight = false;
                 police1.animation.CrossFade("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot(hitsound);
                 yield return new WaitForSeconds(1f);
-                Front2.b = true;
+                Front2.canFight = true;
                 life--;
                 // Each landed hit hides one pip, last index first, so lifeCount must start between
                 // 1 and playerLife.Length. With 2 pips, hits hide 1 and then 0, and the second hit
@@ -153,10 +153,10 @@ public class Kill_5 : MonoBehaviour
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar = 3;
                     n = 2;
-                    Front2.b = false;
-                    Right2.b = false;
-                    Left2.b = false;
-                    Back2.b = false;
+                    Front2.canFight = false;
+                    Right2.canFight = false;
+                    Left2.canFight = false;
+                    Back2.canFight = false;
                     // The death animation gets 2 s before the officer's Animation component is
                     // disabled.
                     yield return new WaitForSeconds(2f);
@@ -188,13 +188,13 @@ public class Kill_5 : MonoBehaviour
 
             if (distance <= 0.9f)
             { 
-                Front2.b = false;
+                Front2.canFight = false;
                 police1.animation.CrossFade("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot(hitsound);
                 yield return new WaitForSeconds(1f);
 				
-                Front2.b = true;
+                Front2.canFight = true;
                 life--;
                 playerLife[lifeCount - 1].SetActive(false);
 
@@ -215,10 +215,10 @@ public class Kill_5 : MonoBehaviour
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar = 3;
                     n = 2;
-                    Front2.b = false;
-                    Right2.b = false;
-                    Left2.b = false;
-                    Back2.b = false;
+                    Front2.canFight = false;
+                    Right2.canFight = false;
+                    Left2.canFight = false;
+                    Back2.canFight = false;
                     yield return new WaitForSeconds(2f);
 					round.SetActive(false);
 					police1.GetComponent<Animation>().enabled = false;

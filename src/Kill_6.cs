@@ -104,12 +104,12 @@ public class Kill_6 : MonoBehaviour {
 			gangster.animation.CrossFade("punch");  
 			yield return new WaitForSeconds (0.1f);
 			if(distance<=0.9){
-				Front3.b=false;
+				Front3.canFight=false;
 				police1.animation.CrossFade("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);
 				yield return new WaitForSeconds (1.0f);
-				Front3.b=true;
+				Front3.canFight=true;
 				life--;
 				// lifeCount must stay between 1 and playerLife.Length. It hides the marker at
 				// index lifeCount-1, so with 3 it hides index 2 and drops to 2. The hit at 1 hides
@@ -135,10 +135,10 @@ public class Kill_6 : MonoBehaviour {
 					TargetPod.arrowTar=4;
 					
 					n=3;
-					Front3.b=false;
-					Right3.b=false;
-					Left3.b=false;
-					Back3.b=false;
+					Front3.canFight=false;
+					Right3.canFight=false;
+					Left3.canFight=false;
+					Back3.canFight=false;
 
 					// Flags and police2 switch over first. Handing control to Kill_7 waits for the
 					// death animation.
@@ -162,12 +162,12 @@ public class Kill_6 : MonoBehaviour {
 			gangster.animation.CrossFade("stick");  
 			yield return new WaitForSeconds (0.1f);
 			if(distance<=0.9){
-				Front3.b=false;
+				Front3.canFight=false;
 				police1.animation.CrossFade("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);
 				yield return new WaitForSeconds (1.0f);
-				Front3.b=true;
+				Front3.canFight=true;
 				life--;
 				playerLife[lifeCount-1].SetActive(false);
 				if(lifeCount>1)
@@ -189,10 +189,10 @@ public class Kill_6 : MonoBehaviour {
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar=4;
 					n=3;
-					Front3.b=false;
-					Right3.b=false;
-					Left3.b=false;
-					Back3.b=false;
+					Front3.canFight=false;
+					Right3.canFight=false;
+					Left3.canFight=false;
+					Back3.canFight=false;
 					
 					yield return new WaitForSeconds (2.0f);
 					round.SetActive(false);

@@ -144,9 +144,9 @@ public class Kill_7 : MonoBehaviour
 			if (this.distance <= 0.9 )
 			{
 
-						// Front.b is held false during the opponent's hit reaction and set back
-						// one second later.
-						Front.b=false;
+						// Front.canFight is held false during the opponent's hit reaction and set
+						// back one second later.
+						Front.canFight=false;
 
 			
 				
@@ -157,7 +157,7 @@ public class Kill_7 : MonoBehaviour
 					
 					yield return new WaitForSeconds(1f);
 
-				Front.b=true;
+				Front.canFight=true;
 
 
 				life=life-1;
@@ -178,12 +178,12 @@ public class Kill_7 : MonoBehaviour
 					lifebar.SetActive(false);
 					n=4;
 
-					// Left.kill swings only while its b is true, so clearing all four flags stops
-					// counterattacks after the win.
-					Front.b=false;
-					Right.b=false;
-					Left.b=false;
-					Back.b=false;
+					// Left.kill swings only while its canFight is true, so clearing all four flags
+					// stops counterattacks after the win.
+					Front.canFight=false;
+					Right.canFight=false;
+					Left.canFight=false;
+					Back.canFight=false;
 					yield return new WaitForSeconds(2f);
 					// The two-second wait lets the death animation play before the dialog.
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
@@ -214,7 +214,7 @@ public class Kill_7 : MonoBehaviour
 				yield return new WaitForSeconds(0.1f);
 			if (this.distance <= 0.9 )
 			{
-				Front.b=false;
+				Front.canFight=false;
 			
 				police.animation.CrossFade("hit");
 				audio.clip=hitsound;
@@ -222,7 +222,7 @@ public class Kill_7 : MonoBehaviour
 				
 
 					yield return new WaitForSeconds(1);
-				Front.b=true;
+				Front.canFight=true;
 				
 					life=life-1;
 				playerLife[lifeCount-1].SetActive(false);
@@ -240,10 +240,10 @@ public class Kill_7 : MonoBehaviour
 					lifebar.SetActive(false);
 					n=4;
 					
-					Front.b=false;
-					Right.b=false;
-					Left.b=false;
-					Back.b=false;
+					Front.canFight=false;
+					Right.canFight=false;
+					Left.canFight=false;
+					Back.canFight=false;
 					yield return new WaitForSeconds(2f);
 					GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();
 					yield break;

@@ -12,7 +12,7 @@ public class Left : MonoBehaviour {
 	
 	
 	public bool a;
-	public static bool b;
+	public static bool canFight;
 	public GameObject[]playerLife;
 	
 	public GameObject gangster;
@@ -28,7 +28,7 @@ public class Left : MonoBehaviour {
 	void Start () {
 	
 		a=true;
-		b=true;
+		canFight=true;
 	}
 	
 	// Update is called once per frame
@@ -60,12 +60,13 @@ public class Left : MonoBehaviour {
 	IEnumerator kill()
 	{
 		yield return new WaitForSeconds (1f);
-		// b false, set from Kill_7 while the opponent is hit or dead, skips the swing entirely.
-		if (distance <= 4.5 && b == true) {
+		// canFight false, set from Kill_7 while the opponent is hit or dead, skips the swing
+		// entirely.
+		if (distance <= 4.5 && canFight == true) {
 			police.transform.LookAt (gangster.transform);
 			police.animation.CrossFade ("punch");
 			yield return new WaitForSeconds (1f);
-			if (distance <= 4.5 && b == true) {
+			if (distance <= 4.5 && canFight == true) {
 				gangster.animation.CrossFade ("hit");
 				
 				yield return new WaitForSeconds (1f);
@@ -95,7 +96,7 @@ public class Left : MonoBehaviour {
 			
 		} 
 		
-		else if (b == true) {
+		else if (canFight == true) {
 			police.animation.CrossFade ("idle");
 			yield return new WaitForSeconds (5f);
 			a = true;

@@ -12,7 +12,7 @@ public class Left1 : MonoBehaviour {
 	
 	
 	public bool a;
-	public static bool b;
+	public static bool canFight;
 	public GameObject[]playerLife;
 
 	public GameObject gangster;
@@ -28,7 +28,7 @@ public class Left1 : MonoBehaviour {
 	void Start () {
 	
 		a=true;
-		b=true;
+		canFight=true;
 	}
 	
 	// Update is called once per frame
@@ -58,14 +58,14 @@ public class Left1 : MonoBehaviour {
 	IEnumerator kill()
 	{
 		yield return new WaitForSeconds (1f);
-		// b false means Kill_7 is mid-hit or the fight is over; no swing happens.
-		if(distance<=0.9 && b==true){
+		// canFight false means Kill_7 is mid-hit or the fight is over; no swing happens.
+		if(distance<=0.9 && canFight==true){
 		
 			police.transform.LookAt(gangster.transform);
 			
 			police.animation.CrossFade("punch");
 			yield return new WaitForSeconds(1f);
-			if(distance<=0.9 && b==true){
+			if(distance<=0.9 && canFight==true){
 				
 				gangster.animation.CrossFade("hit");
 
@@ -95,7 +95,7 @@ public class Left1 : MonoBehaviour {
 		
 		}
 		
-		else if(b==true)
+		else if(canFight==true)
 		{
 			police.animation.CrossFade("idle");
 				yield return new WaitForSeconds(3f);

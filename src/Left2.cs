@@ -6,7 +6,7 @@ public class Left2 : MonoBehaviour {
 	private RaycastHit lefthit; 
 	private Ray ray;
 	public bool a;
-	public static bool b;
+	public static bool canFight;
 	public GameObject[] playerLife;
 	public GameObject gangster;
 	public GameObject police;
@@ -19,7 +19,7 @@ public class Left2 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		a = true;
-		b = true;
+		canFight = true;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -44,12 +44,12 @@ public class Left2 : MonoBehaviour {
 		yield return new WaitForSeconds (1f);
 		// Update refreshes distance every frame, so this check sees where the fighter is after the
 		// pause.
-		if (distance <= 0.9 && b == true) {
+		if (distance <= 0.9 && canFight == true) {
 			
 			police.transform.LookAt (gangster.transform);
 			police.animation.CrossFade ("legpunch");
 			yield return new WaitForSeconds (1f);
-					if (distance <= 0.9 && b == true) {
+					if (distance <= 0.9 && canFight == true) {
 						gangster.animation.CrossFade ("jumphit");
 						yield return new WaitForSeconds (1f);
 						life--;
@@ -74,7 +74,7 @@ public class Left2 : MonoBehaviour {
 					}
 					a = true;
 
-		} else if (b == true) {
+		} else if (canFight == true) {
 			police.animation.CrossFade ("idle");
 			yield return new WaitForSeconds (2f);
 			// After a miss a returns to true only after this wait.

@@ -6,7 +6,7 @@ public class Left4 : MonoBehaviour {
 	private RaycastHit lefthit; 
 	private Ray ray;
 	public bool a;
-	public static bool b;
+	public static bool canFight;
 	public GameObject[] playerLife;
 	public GameObject gangster;
 	public GameObject police;
@@ -19,8 +19,8 @@ public class Left4 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		a = true;
-		// b is static, so every Left4 shares it, and each instance's Start sets it again.
-		b = true;
+		// canFight is static, so every Left4 shares it, and each instance's Start sets it again.
+		canFight = true;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -44,12 +44,12 @@ public class Left4 : MonoBehaviour {
 	IEnumerator kill()
 	{
 		yield return new WaitForSeconds (1f);
-		if (distance <= 0.9 && b == true) {
+		if (distance <= 0.9 && canFight == true) {
 			
 			police.transform.LookAt (gangster.transform);
 			police.animation.CrossFade ("punch");
 			yield return new WaitForSeconds (1f);
-					if (distance <= 0.9 && b == true) {
+					if (distance <= 0.9 && canFight == true) {
 						gangster.animation.CrossFade ("hit");
 						yield return new WaitForSeconds (1f);
 						life--;
@@ -78,7 +78,7 @@ public class Left4 : MonoBehaviour {
 					}
 					a = true;
 
-		} else if (b == true) {
+		} else if (canFight == true) {
 			police.animation.CrossFade ("idle");
 			yield return new WaitForSeconds (1f);
 			a = true;

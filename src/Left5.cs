@@ -11,7 +11,7 @@ public class Left5 : MonoBehaviour {
 	
 	
 	public bool a;
-	public static bool b;
+	public static bool canFight;
 	public GameObject[]playerLife;
 	
 	public GameObject gangster;
@@ -27,7 +27,7 @@ public class Left5 : MonoBehaviour {
 	void Start () {
 	
 		a=true;
-		b=true;
+		canFight=true;
 	}
 	
 	// Update is called once per frame
@@ -57,14 +57,14 @@ public class Left5 : MonoBehaviour {
 	IEnumerator kill()
 	{
 		yield return new WaitForSeconds (1f);
-		// b false means Kill_7 is mid-hit or the fight is over; no swing happens.
-		if(distance<=4.5 && b==true){
+		// canFight false means Kill_7 is mid-hit or the fight is over; no swing happens.
+		if(distance<=4.5 && canFight==true){
 		
 			police.transform.LookAt(gangster.transform);
 			
 			police.animation.CrossFade("punch");
 			yield return new WaitForSeconds(1f);
-			if(distance<=4.5 && b==true){
+			if(distance<=4.5 && canFight==true){
 				
 				gangster.animation.CrossFade("hit");
 
@@ -94,7 +94,7 @@ public class Left5 : MonoBehaviour {
 		
 		}
 		
-		else if(b==true)
+		else if(canFight==true)
 		{
 			police.animation.CrossFade("idle");
 			yield return new WaitForSeconds(1f);

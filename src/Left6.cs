@@ -6,7 +6,7 @@ public class Left6 : MonoBehaviour {
 	private RaycastHit lefthit; 
 	private Ray ray;
 	public bool a;
-	public static bool b;
+	public static bool canFight;
 	public GameObject[] playerLife;
 	public GameObject gangster;
 	public GameObject police;
@@ -19,7 +19,7 @@ public class Left6 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		a = true;
-		b = true;
+		canFight = true;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -42,12 +42,12 @@ public class Left6 : MonoBehaviour {
 	IEnumerator kill()
 	{
 		yield return new WaitForSeconds (1f);
-		if (distance <= 4.5 && b == true) {
+		if (distance <= 4.5 && canFight == true) {
 			
 			police.transform.LookAt (gangster.transform);
 			police.animation.CrossFade ("punch");
 			yield return new WaitForSeconds (1f);
-					if (distance <= 4.5 && b == true) {
+					if (distance <= 4.5 && canFight == true) {
 						gangster.animation.CrossFade ("hit");
 						yield return new WaitForSeconds (1f);
 						life--;
@@ -76,7 +76,7 @@ public class Left6 : MonoBehaviour {
 					}
 					a = true;
 
-		} else if (b == true) {
+		} else if (canFight == true) {
 			police.animation.CrossFade ("idle");
 			yield return new WaitForSeconds (1f);
 			// Rearms Update after a miss.

@@ -47,10 +47,10 @@ public class Police10 : MonoBehaviour {
 			gangster.animation.CrossFade ("punch");
 			yield return new WaitForSeconds (0.1f);
 			if (distance <= 4.5) {
-				Front.b = false;
+				Front.canFight = false;
 				police.animation.CrossFade ("hit");
 				yield return new WaitForSeconds (1);
-				Front.b = true;
+				Front.canFight = true;
 				playerLife [lifeCount - 1].SetActive (false);
 				if (lifeCount > 1) {
 					lifeCount--;
@@ -59,10 +59,10 @@ public class Police10 : MonoBehaviour {
 					police.GetComponent<BoxCollider> ().enabled = false;
 					lifebar.SetActive (false);
 					n = 4;
-					Front.b = false;
-					Right.b = false;
-					Left.b = false;
-					Back.b = false;
+					Front.canFight = false;
+					Right.canFight = false;
+					Left.canFight = false;
+					Back.canFight = false;
 					yield return new WaitForSeconds (2);
 					GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success ();
 					yield break;

@@ -129,12 +129,12 @@ public class Police6 : MonoBehaviour {
 			yield return new WaitForSeconds (0.1f);
 			
 			if (distance <= 0.9) {
-				Front.b = false;
+				Front.canFight = false;
 				police.animation.CrossFade ("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);
 				yield return new WaitForSeconds (1f);
-				Front.b = true;
+				Front.canFight = true;
 				life--;
 				// lifeCount must be at least 1 here, or the index becomes -1. With lifeCount 3,
 				// hits hide icons 2, 1 and then 0, and the third hit kills.
@@ -149,10 +149,10 @@ public class Police6 : MonoBehaviour {
 					lifebar.SetActive (false);
 					// The counter shown by policeman goes from 4 to 5 on this death.
 					n = 5;
-					Front.b = false;
-					Right.b = false;
-					Left.b = false;
-					Back.b = false;
+					Front.canFight = false;
+					Right.canFight = false;
+					Left.canFight = false;
+					Back.canFight = false;
 					// The 2s delay lets the death animation play before the success dialog.
 					yield return new WaitForSeconds (2f);
 					GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success ();
@@ -178,12 +178,12 @@ public class Police6 : MonoBehaviour {
 			yield return new WaitForSeconds (0.1f);
 			
 			if (distance <= 0.9) {
-				Front.b = false;
+				Front.canFight = false;
 				police.animation.CrossFade ("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);
 				yield return new WaitForSeconds (1f);
-				Front.b = true;
+				Front.canFight = true;
 				life--;
 				playerLife [lifeCount - 1].SetActive (false);
 				if (lifeCount > 1) {
@@ -195,10 +195,10 @@ public class Police6 : MonoBehaviour {
 					audio.PlayOneShot (hitsound);
 					lifebar.SetActive (false);
 					n = 5;
-					Front.b = false;
-					Right.b = false;
-					Left.b = false;
-					Back.b = false;
+					Front.canFight = false;
+					Right.canFight = false;
+					Left.canFight = false;
+					Back.canFight = false;
 					yield return new WaitForSeconds (2f);
 					GameObject.FindWithTag ("MainCamera").GetComponent<GameDialogs> ().Dia_Success ();
 					yield break;

@@ -80,10 +80,10 @@ public class Police7 : MonoBehaviour {
 			// A second check after the swing means that leaving reach during the wait cancels the
 			// hit.
 			if (distance <= 4.5) {
-				Front1.b = false;
+				Front1.canFight = false;
 				police1.animation.CrossFade ("hit");
 				yield return new WaitForSeconds (1f);
-				Front1.b = true;
+				Front1.canFight = true;
 				life--;
 				// lifeCount must be at least 1 here. The officer dies on the lifeCount-th landed
 				// hit.
@@ -106,10 +106,10 @@ public class Police7 : MonoBehaviour {
 					// arrowTar and n move to 1 together, and Police8 starts with n = 1 to match.
 					TargetPod.arrowTar = 1;
 					n = 1;
-					Front1.b = false;
-					Right1.b = false;
-					Left1.b = false;
-					Back1.b = false;
+					Front1.canFight = false;
+					Right1.canFight = false;
+					Left1.canFight = false;
+					Back1.canFight = false;
 					// The 2s delay lets the death animation play before Animation is disabled and
 					// Police8 takes over.
 					yield return new WaitForSeconds (2f);

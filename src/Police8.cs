@@ -76,10 +76,10 @@ public class Police8 : MonoBehaviour {
 			
 			// Rechecking after the swing means that backing off during the wait cancels the hit.
 			if (distance <= 4.5) {
-				Front2.b = false;
+				Front2.canFight = false;
 				police1.animation.CrossFade ("hit");
 				yield return new WaitForSeconds (1f);
-				Front2.b = true;
+				Front2.canFight = true;
 				life--;
 				// lifeCount must be at least 1 here. With lifeCount 2, the second landed hit
 				// kills.
@@ -102,10 +102,10 @@ public class Police8 : MonoBehaviour {
 					// arrowTar and n advance to 2 together.
 					TargetPod.arrowTar = 2;
 					n = 2;
-					Front2.b = false;
-					Right2.b = false;
-					Left2.b = false;
-					Back2.b = false;
+					Front2.canFight = false;
+					Right2.canFight = false;
+					Left2.canFight = false;
+					Back2.canFight = false;
 					// The 2s delay lets the death animation play before Animation is disabled and
 					// Police9 is enabled.
 					yield return new WaitForSeconds (2f);

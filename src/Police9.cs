@@ -65,11 +65,12 @@ public class Police9 : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 			if (distance <= 4.5)
 			{
-				// Front3.b is cleared for the one-second hit reaction and set back afterwards.
-				Front3.b=false;
+				// Front3.canFight is cleared for the one-second hit reaction and set back
+				// afterwards.
+				Front3.canFight=false;
 				police1.animation.CrossFade("hit");
 				yield return new WaitForSeconds(1);
-				Front3.b=true;
+				Front3.canFight=true;
 				life--;
 				// The icon at lifeCount-1 is hidden before the count drops, so the last icon
 				// hidden is index 0.
@@ -94,10 +95,10 @@ public class Police9 : MonoBehaviour {
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar=3;
 					n=3;
-					Front3.b=false;
-					Right3.b=false;
-					Left3.b=false;
-					Back3.b=false;
+					Front3.canFight=false;
+					Right3.canFight=false;
+					Left3.canFight=false;
+					Back3.canFight=false;
 					yield return new WaitForSeconds(2);
 					police1.animation.enabled=false;
 					gangster.GetComponent<Police10>().enabled = true;

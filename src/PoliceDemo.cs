@@ -16,7 +16,7 @@ public class PoliceDemo : MonoBehaviour {
 	public GameObject hitbutton;
 	public int lifeCount;
 	private int life = 150;
-	public static bool b;
+	public static bool canFight;
 	RaycastHit hit;
 	public Vector3 frontoffSets;
 	Ray ray;
@@ -26,7 +26,7 @@ public class PoliceDemo : MonoBehaviour {
 	
 	void Start () {
 		a=true;
-		b=true;
+		canFight=true;
 		c=true;
 		PoliceDemo.d=true;
 	}
@@ -40,9 +40,9 @@ public class PoliceDemo : MonoBehaviour {
 				Debug.DrawRay(transform.position + new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z),fwd, Color.red);
 
         distance = Vector3.Distance(gangster.transform.position, police.transform.position);
-		// c blocks walking during an attack. b is static, so clearing it stops walking and
+		// c blocks walking during an attack. canFight is static, so clearing it stops walking and
 		// attacking for every instance.
-		if(distance>=4.5 && distance<=20 && c && b)
+		if(distance>=4.5 && distance<=20 && c && canFight)
 		{   
 			police.animation.Play("walk");
 			police.transform.LookAt(gangster.transform);
@@ -50,7 +50,7 @@ public class PoliceDemo : MonoBehaviour {
 			
 			
 		}
-		else if(a && b)
+		else if(a && canFight)
 		{   
 			police.animation.CrossFade("idle");
 
@@ -74,12 +74,12 @@ public class PoliceDemo : MonoBehaviour {
 	IEnumerator kill()
 	{
 		yield return new WaitForSeconds(1);
-		if (distance <= 5 && b)
+		if (distance <= 5 && canFight)
 		{   
 			police.transform.LookAt(gangster.transform);
 			police.animation.CrossFade ("punch");
 				yield return new WaitForSeconds(1);
-			if (distance <= 5 && b)
+			if (distance <= 5 && canFight)
 			{   
 				police.transform.LookAt(gangster.transform);
 				gangster.animation.CrossFade("hit");
@@ -106,7 +106,7 @@ public class PoliceDemo : MonoBehaviour {
 		}
 		else
 		{
-			if(b)
+			if(canFight)
 			{
 			police.animation.CrossFade("idle");
 			}

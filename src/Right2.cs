@@ -9,7 +9,7 @@ public class Right2 : MonoBehaviour {
 
 	public bool a;
 	public GameObject [] playerLife;
-	public static bool b;
+	public static bool canFight;
 	public GameObject gangster;
 	public GameObject police;
 	public GameObject joystick;
@@ -24,7 +24,7 @@ public class Right2 : MonoBehaviour {
 
 	void Start () {
 		a=true;
-		b=true;
+		canFight=true;
 	}
 	
 	// Update is called once per frame
@@ -52,14 +52,14 @@ public class Right2 : MonoBehaviour {
 	IEnumerator kill()
 	{   
 		yield return new WaitForSeconds(1);
-        if (distance <= 0.9 && b)
+        if (distance <= 0.9 && canFight)
 		{
 			police.transform.LookAt(gangster.transform);
 			police.animation.CrossFade ("legpunch");
 			yield return new WaitForSeconds(1);
 
-        // b is checked again, so the officer's fall during the wind-up cancels the hit.
-        if (distance <= 0.9 && b)
+        // canFight is checked again, so the officer's fall during the wind-up cancels the hit.
+        if (distance <= 0.9 && canFight)
 		{
 			gangster.animation.CrossFade("jumphit");
 			yield return new WaitForSeconds(1);
@@ -87,7 +87,7 @@ public class Right2 : MonoBehaviour {
 		}
         a = true;
 		}
-		else if (b)
+		else if (canFight)
 		{
 			
 			police.animation.CrossFade("idle");

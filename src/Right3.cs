@@ -8,7 +8,7 @@ public class Right3 : MonoBehaviour {
 
 	public bool a;
 	public GameObject [] playerLife;
-	public static bool b;
+	public static bool canFight;
 	public GameObject gangster;
 	public GameObject police;
 	public GameObject joystick;
@@ -25,7 +25,7 @@ public class Right3 : MonoBehaviour {
 	
 	void Start () {
 		a=true;
-		b=true;
+		canFight=true;
 	}
 
 	// Update is called once per frame
@@ -53,14 +53,14 @@ public class Right3 : MonoBehaviour {
 	IEnumerator kill()
 	{   
 		yield return new WaitForSeconds(1);
-		if (distance <= 0.9  && b)
+		if (distance <= 0.9  && canFight)
 		{
 			police.transform.LookAt(gangster.transform);
 			police.animation.CrossFade ("punch");
 			yield return new WaitForSeconds(1);
 
-        // b is checked again, so the officer's fall during the wind-up cancels the hit.
-        if (distance <= 0.9 && b)
+        // canFight is checked again, so the officer's fall during the wind-up cancels the hit.
+        if (distance <= 0.9 && canFight)
 		{
 			gangster.animation.CrossFade("hit");
 			yield return new WaitForSeconds(1);
@@ -89,7 +89,7 @@ public class Right3 : MonoBehaviour {
 		}
         a = true;
 		}
-		else if (b)
+		else if (canFight)
 		{
 			
 			

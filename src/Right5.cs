@@ -8,7 +8,7 @@ public class Right5 : MonoBehaviour {
 
          public bool a;
 	public GameObject [] playerLife;
-	public static bool b;
+	public static bool canFight;
 	public GameObject gangster;
 	public GameObject police;
 	public GameObject joystick;
@@ -22,7 +22,7 @@ public class Right5 : MonoBehaviour {
 	
 	void Start () {
 		a=true;
-		b=true;
+		canFight=true;
 	}
 
 	// Update is called once per frame
@@ -50,13 +50,13 @@ public class Right5 : MonoBehaviour {
 	IEnumerator kill()
 	{   
 		yield return new WaitForSeconds(1);
-		if (distance <= 4.5 && b)
+		if (distance <= 4.5 && canFight)
 		{
 		police.transform.LookAt(gangster.transform);
 		police.animation.CrossFade ("punch");
 			yield return new WaitForSeconds(1);
-        // b is checked again, so the officer's fall during the wind-up cancels the hit.
-        if (distance <= 4.5 && b)
+        // canFight is checked again, so the officer's fall during the wind-up cancels the hit.
+        if (distance <= 4.5 && canFight)
 		{
 			gangster.animation.CrossFade("hit");
 			yield return new WaitForSeconds(1);
@@ -84,7 +84,7 @@ public class Right5 : MonoBehaviour {
 		}
         a = true;
 		}
-		else if (b)
+		else if (canFight)
 		{
 			
 			

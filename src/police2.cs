@@ -110,12 +110,12 @@ public class Police2 : MonoBehaviour
 			yield return new WaitForSeconds (0.1f);
 			if (distance <= 0.9)
 			{
-				Front2.b=false;
+				Front2.canFight=false;
 				police1.animation.CrossFade ("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);
 				yield return new WaitForSeconds (1.0f);
-			Front2.b=true;
+			Front2.canFight=true;
 				life--;
 				// lifeCount must stay between 1 and playerLife.Length. With lifeCount 3, three
 				// hits hide all three icons and the third one kills the officer.
@@ -138,10 +138,10 @@ public class Police2 : MonoBehaviour
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar=3;
 				n = 2;
-					Front2.b=false;
-					Right2.b=false;
-					Left2.b=false;
-					Back2.b=false;
+					Front2.canFight=false;
+					Right2.canFight=false;
+					Left2.canFight=false;
+					Back2.canFight=false;
 					yield return new WaitForSeconds (2);
 			round.SetActive(false);
 					police1.GetComponent<Animation>().enabled=false;
@@ -173,12 +173,12 @@ public class Police2 : MonoBehaviour
 			yield return new WaitForSeconds (0.1f);
 			if (distance <= 0.9)
 			{
-				Front2.b=false;
+				Front2.canFight=false;
 				police1.animation.CrossFade ("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);
 				yield return new WaitForSeconds (1.0f);
-			Front2.b=true;
+			Front2.canFight=true;
 				life--;
 				playerLife[lifeCount-1].SetActive(false);
 				if(lifeCount > 1)
@@ -199,10 +199,10 @@ public class Police2 : MonoBehaviour
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar=3;
 				n = 2;
-					Front2.b=false;
-					Right2.b=false;
-					Left2.b=false;
-					Back2.b=false;
+					Front2.canFight=false;
+					Right2.canFight=false;
+					Left2.canFight=false;
+					Back2.canFight=false;
 					yield return new WaitForSeconds (2);
 			round.SetActive(false);
 					police1.GetComponent<Animation>().enabled=false;

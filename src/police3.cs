@@ -111,12 +111,12 @@ public class Police3 : MonoBehaviour
 			yield return new WaitForSeconds (0.1f);
 			if (distance <= 0.9)
 			{
-				Front3.b=false;
+				Front3.canFight=false;
 				police1.animation.CrossFade ("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);
 				yield return new WaitForSeconds (1.0f);
-				Front3.b=true;
+				Front3.canFight=true;
 				life--;
 				// Indexes the icon for the current life, so lifeCount must be at least 1 and at
 				// most playerLife.Length.
@@ -139,10 +139,10 @@ public class Police3 : MonoBehaviour
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar=4;
 					n = 3;
-					Front3.b=false;
-					Right3.b=false;
-					Left3.b=false;
-					Back3.b=false;
+					Front3.canFight=false;
+					Right3.canFight=false;
+					Left3.canFight=false;
+					Back3.canFight=false;
 					// The 2 s pause lets the death animation play before round hides and the stage
 					// switches.
 					yield return new WaitForSeconds (2);
@@ -175,12 +175,12 @@ public class Police3 : MonoBehaviour
 			yield return new WaitForSeconds (0.1f);
 			if (distance <= 0.9)
 			{
-				Front3.b=false;
+				Front3.canFight=false;
 				police1.animation.CrossFade ("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);
 				yield return new WaitForSeconds (1.0f);
-				Front3.b=true;
+				Front3.canFight=true;
 				life--;
 				playerLife[lifeCount-1].SetActive(false);
 				if(lifeCount >1)
@@ -201,10 +201,10 @@ public class Police3 : MonoBehaviour
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar=4;
 				n = 3;
-					Front3.b=false;
-					Right3.b=false;
-					Left3.b=false;
-					Back3.b=false;
+					Front3.canFight=false;
+					Right3.canFight=false;
+					Left3.canFight=false;
+					Back3.canFight=false;
 					yield return new WaitForSeconds (2);
 			round.SetActive(false);
 					police1.GetComponent<Animation>().enabled=false;

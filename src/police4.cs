@@ -109,12 +109,12 @@ public class Police4 : MonoBehaviour
 			yield return new WaitForSeconds (0.1f);
 			if (distance <= 0.9)
 			{
-				Front4.b=false;
+				Front4.canFight=false;
 				police1.animation.CrossFade ("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);
 				yield return new WaitForSeconds (1.0f);
-				Front4.b=true;
+				Front4.canFight=true;
 				life--;
 				// lifeCount must be between 1 and playerLife.Length. Each hit hides one icon, and
 				// the hit at lifeCount 1 kills the officer.
@@ -137,10 +137,10 @@ public class Police4 : MonoBehaviour
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar=5;
 					n = 4;
-					Front4.b=false;
-					Right4.b=false;
-					Left4.b=false;
-					Back4.b=false;
+					Front4.canFight=false;
+					Right4.canFight=false;
+					Left4.canFight=false;
+					Back4.canFight=false;
 					// Waits for the death animation before hiding round and switching stage.
 					yield return new WaitForSeconds (2);
 			round.SetActive(false);
@@ -172,12 +172,12 @@ public class Police4 : MonoBehaviour
 			yield return new WaitForSeconds (0.1f);
 			if (distance <= 0.9)
 			{
-				Front4.b=false;
+				Front4.canFight=false;
 				police1.animation.CrossFade ("hit");
 				audio.clip = hitsound;
 				audio.PlayOneShot (hitsound);
 				yield return new WaitForSeconds (1.0f);
-				Front4.b=true;
+				Front4.canFight=true;
 				life--;
 				playerLife[lifeCount-1].SetActive(false);
 				if(lifeCount >1)
@@ -198,10 +198,10 @@ public class Police4 : MonoBehaviour
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar=5;
 				n = 4;
-					Front4.b=false;
-					Right4.b=false;
-					Left4.b=false;
-					Back4.b=false;
+					Front4.canFight=false;
+					Right4.canFight=false;
+					Left4.canFight=false;
+					Back4.canFight=false;
 					yield return new WaitForSeconds (2);
 			round.SetActive(false);
 					police1.GetComponent<Animation>().enabled=false;

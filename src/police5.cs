@@ -64,10 +64,10 @@ public class Police5 : MonoBehaviour
 			// Checked after each wait, so leaving the 4.5 unit range cancels the hit.
 			if (distance <= 4.5)
 			{
-				Front5.b=false;
+				Front5.canFight=false;
 				police1.animation.CrossFade ("hit");
 				yield return new WaitForSeconds (1.0f);
-				Front5.b=true;
+				Front5.canFight=true;
 				life--;
 				// lifeCount must stay between 1 and playerLife.Length, since it indexes the icon
 				// to hide.
@@ -88,10 +88,10 @@ public class Police5 : MonoBehaviour
 					lifebar2.SetActive(true);
 					TargetPod.arrowTar=5;
 					n = 5;
-					Front5.b=false;
-					Right5.b=false;
-					Left5.b=false;
-					Back5.b=false;
+					Front5.canFight=false;
+					Right5.canFight=false;
+					Left5.canFight=false;
+					Back5.canFight=false;
 					yield return new WaitForSeconds (2);
 			
 					police1.GetComponent<Animation>().enabled=false;

@@ -141,7 +141,7 @@ public class FightTests : SceneTest
         Arm(back, gangster, officer, 1);
         gangster.transform.position = new Vector3(0, 0, -2);
         Run(clearedAt);
-        Back.b = false;
+        Back.canFight = false;
 
         Run(4);
 
