@@ -54,8 +54,8 @@ public class CameraSwitchScript : MonoBehaviour {
 	/// <summary>
 	/// Does not update FlagForCameraChange or the icon, so the next tap toggles from the old flag.
 	/// </summary>
-	public void CameraEnableDisable(bool a)
+	public void CameraEnableDisable(bool active)
 	{
-		InsideCamera.SetActive(a);
+		InsideCamera.SetActive(active);
 	}
 }

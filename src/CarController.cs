@@ -84,9 +84,9 @@ public class CarController : MonoBehaviour
 			soundStopFlag = false;
 			soundPlay = true;
 		}
-		public void isGameStarted(bool temp)
+		public void isGameStarted(bool started)
 		{
-			isGameStart = temp;
+			isGameStart = started;
 		}
 
 		bool status=false;
@@ -96,7 +96,7 @@ public class CarController : MonoBehaviour
 		void Start ()
 	{
 		sir = false;
-		camS = false;
+		isInsideView = false;
 		levels = Application.loadedLevel;
 		isGameStart = true;
 		yamount = 0.0f;
@@ -149,7 +149,7 @@ public class CarController : MonoBehaviour
     }
 	int levels;
 	bool sir;
-	bool camS;
+	bool isInsideView;
 	public GameObject cameraS;
 	public GameObject inerCam;
 	public Sprite s1;
@@ -243,18 +243,18 @@ public class CarController : MonoBehaviour
 						if (hit.collider.gameObject==cameraS)
 						{
 
-							if(camS==false)
+							if(isInsideView==false)
 							{
 
 
 								inerCam.SetActive(true);
-								camS=true;
+								isInsideView=true;
 
 							}
-							else if(camS==true)
+							else if(isInsideView==true)
 							{
 								inerCam.SetActive(false);
-								camS=false;
+								isInsideView=false;
 							}
 						}
 
@@ -386,18 +386,18 @@ public class CarController : MonoBehaviour
 							if (hit.collider.gameObject==cameraS)
 							{
 								
-								if(camS==false)
+								if(isInsideView==false)
 								{
 									
 
 									inerCam.SetActive(true);
-									camS=true;
+									isInsideView=true;
 
 								}
-								else if(camS==true)
+								else if(isInsideView==true)
 								{
 									inerCam.SetActive(false);
-									camS=false;
+									isInsideView=false;
 								}
 							}
 						}
@@ -577,10 +577,10 @@ public class CarController : MonoBehaviour
 		/// <summary>
 		/// Locks all four wheels at 0.9 × mass. The next active Update overwrites these torques.
 		/// </summary>
-		public void Pause(bool val)
+		public void Pause(bool paused)
 		{
-				isGameFinished = val;
-				isPaused = val;
+				isGameFinished = paused;
+				isPaused = paused;
                 power = 0;
                 brake = 0;
                 apply_brakes = false;
@@ -593,9 +593,9 @@ public class CarController : MonoBehaviour
 				GetCollider(3).motorTorque = 0;
 		}
 
-		void SetGameOverWithCrash(bool val)
+		void SetGameOverWithCrash(bool gameOver)
 		{
-				isGameOver = val;
+				isGameOver = gameOver;
 		}
 		void OnCollisionEnter(Collision collision)
 		{
